@@ -10,7 +10,7 @@ namespace HTTPWebCallApplication
 {
     public partial class Form1 : Form
     {
-        private static HttpClient client = new HttpClient();
+        internal static HttpClient client = new HttpClient();
         public static readonly ILog log = LogManager.GetLogger(MethodBase.GetCurrentMethod().DeclaringType);
 
         public class HTTPResults

@@ -6,7 +6,6 @@ using System.Data;
 using System.Net.Http;
 using System.Windows.Forms;
 using static System.Net.Mime.MediaTypeNames;
-using ALESwitchProvisioningTemplates;
 using HTTPWebCallApplication.Properties;
 using System.Diagnostics.Eventing.Reader;
 using System.Security.Cryptography;

@@ -4,6 +4,7 @@ using System.Collections.Generic;
 using System.Net.Http;
 using System.Net.Http.Headers;
 using System.Windows.Forms;
+using static HTTPWebCallApplication.Form1;
 
 namespace HTTPWebCallApplication
 {

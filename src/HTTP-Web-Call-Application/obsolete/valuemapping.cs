@@ -13,6 +13,7 @@ using System.Windows.Forms;
 using log4net;
 using Newtonsoft.Json;
 using Newtonsoft.Json.Linq;
+using static HTTPWebCallApplication.Form1;
 
 namespace HTTPWebCallApplication
 {

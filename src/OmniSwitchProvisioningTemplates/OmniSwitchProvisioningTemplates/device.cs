@@ -2,7 +2,6 @@ using HTTPWebCallApplication;
 using log4net;
 using Newtonsoft.Json;
 using Newtonsoft.Json.Linq;
-using OmniSwitchProvisioningTemplates;
 using System;
 using System.ComponentModel;
 using System.Diagnostics;
@@ -13,6 +12,7 @@ using System.Runtime.CompilerServices;
 using System.Text;
 using System.Threading.Tasks;
 using System.Windows.Forms;
+using static HTTPWebCallApplication.Form1;
 
 namespace HTTPWebCallApplication
 {

@@ -12,15 +12,6 @@ namespace HTTPWebCallApplication
 {
     public partial class Form1 : Form
     {
-        private TextBox txtUrl;
-        private DataGridView DGVDevices;
-        private TextBox txtFilterDevices;
-        private TextBox txtAccessToken;
-
-        public DataTable dt_devices;
-        public DataTable dt_switchtemplates { get; set; }
-        public DataTable dt_managementuser { get; set; }
-
         private void btnDeviceCreateProvRule_Click(object sender, System.EventArgs e)
         {
             if (DGVDevices.SelectedCells.Count > 0)

@@ -5,6 +5,7 @@ using System;
 using System.Net.Http;
 using System.Net.Http.Headers;
 using System.Windows.Forms;
+using static HTTPWebCallApplication.Form1;
 
 namespace HTTPWebCallApplication
 {

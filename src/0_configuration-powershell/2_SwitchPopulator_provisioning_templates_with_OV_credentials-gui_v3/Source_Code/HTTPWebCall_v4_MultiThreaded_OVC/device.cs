@@ -4,6 +4,7 @@ using System;
 using System.Data;
 using System.Net.Http;
 using System.Windows.Forms;
+using static HTTPWebCallApplication.Form1;
 
 namespace HTTPWebCallApplication
 {
