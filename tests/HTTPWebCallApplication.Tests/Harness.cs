@@ -125,6 +125,8 @@ namespace HTTPWebCallApplication.Tests
         // Answers the next dialog of this type (by its type's name) with the handler
         public void OnDialog(string type, Func<Form, Task> handler) => handlers[type] = handler;
 
+        public void OnDialog(string type, Action<Form> handler) => handlers[type] = form => { handler(form); return Task.CompletedTask; };
+
         public async Task Until(Func<bool> condition, string what, int seconds = 30)
         {
             DateTime end = DateTime.Now.AddSeconds(seconds);
@@ -151,7 +153,7 @@ namespace HTTPWebCallApplication.Tests
                     seen.Add(form);
                     Messages.Add(form.Text + ": " + form.GetType().GetField("msgbox_text", BindingFlags.Instance | BindingFlags.NonPublic)?.GetValue(form));
                     List<Button> buttons = Controls(form).OfType<Button>().ToList();
-                    Button answer = buttons.FirstOrDefault(b => b.DialogResult == (AnswerNo ? DialogResult.No : DialogResult.Yes)) ?? buttons.First(b => b.DialogResult == DialogResult.OK);
+                    Button answer = buttons.FirstOrDefault(b => b.Text == (AnswerNo ? "No" : "Yes")) ?? buttons.First(b => b.Text == "OK");
                     Click(answer);
                 }
                 else if (handlers.ContainsKey(type))
@@ -175,6 +177,23 @@ namespace HTTPWebCallApplication.Tests
                 yield return child;
                 foreach (Control grandchild in Controls(child)) yield return grandchild;
             }
+        }
+
+        // Closes the main window as a user does, and starts the program again
+        public void Restart()
+        {
+            Main.Close();
+            Main = new Form1();
+            Main.Show();
+        }
+
+        public void Select(string tab) => Get<TabControl>("tabControl1").SelectedTab = Get<TabPage>(tab);
+
+        // Loads the inventory, as the button does after the login; waits for all of it
+        public async Task Inventory()
+        {
+            Click("btnGetInventory");
+            await Until(() => Status == "Ready", "the inventory");
         }
 
         // Chooses the flavour, types the credentials and logs in; waits for the status bar to say so.
