@@ -94,8 +94,10 @@ namespace HTTPWebCallApplication.Tests
                     }
                     finally
                     {
+                        // what the test left running ends against the stand-in, its messages answered
+                        await Task.Delay(1000);
                         app.watcher.Stop();
-                        app.Main?.Close();
+                        foreach (Form form in Application.OpenForms.Cast<Form>().ToList()) form.Close();
                     }
                 });
             }
@@ -116,7 +118,16 @@ namespace HTTPWebCallApplication.Tests
         public T Get<T>(string name) => Get<T>(Main, name);
 
         // Clicks the button as a user does: after the current event, so that a dialog it opens can be answered.
-        public void Click(string name) => Click(Get<Button>(name));
+        public void Click(string name)
+        {
+            Button button = Get<Button>(name);
+            // as a user, on the button's tab
+            for (Control parent = button.Parent; parent != null; parent = parent.Parent)
+            {
+                if (parent is TabPage page) ((TabControl)page.Parent).SelectedTab = page;
+            }
+            Click(button);
+        }
 
         public static void Click(Button button) => button.BeginInvoke((Action)button.PerformClick);
 
@@ -139,6 +150,9 @@ namespace HTTPWebCallApplication.Tests
                 await Task.Delay(50);
             }
         }
+
+        // Waits until the program's dialogs and message boxes are closed, so that the main window takes clicks again
+        public Task Idle() => Until(() => Application.OpenForms.Cast<Form>().All(f => f == Main || !f.Visible), "the dialogs to close");
 
         public Task Message(string text) => Until(() => Messages.Any(m => m.Contains(text)), "the message \"" + text + "\"");
 
@@ -170,6 +184,26 @@ namespace HTTPWebCallApplication.Tests
             }
         }
 
+        // Answers the next file dialog with the path, through its file-name box and Open button
+        public void OpenFile(string path) => OnDialog("DialogForm", form =>
+        {
+            Controls(form).OfType<ComboBox>().First(c => c.GetType() == typeof(ComboBox) && c.DropDownStyle == ComboBoxStyle.DropDown).Text = path;
+            Click(Controls(form).OfType<Button>().First(b => b.Text == "Open"));
+        });
+
+        public static void Choose(ComboBox box, string text)
+        {
+            box.SelectedIndex = box.FindStringExact(text);
+        }
+
+        // Selects the grid's row whose column holds the value, as a click on it does
+        public void SelectRow(string grid, string column, string value)
+        {
+            DataGridView view = Get<DataGridView>(grid);
+            DataGridViewRow row = view.Rows.Cast<DataGridViewRow>().First(r => Convert.ToString(r.Cells[column].Value) == value);
+            view.CurrentCell = row.Cells.Cast<DataGridViewCell>().First(c => c.Visible);
+        }
+
         public static IEnumerable<Control> Controls(Control parent)
         {
             foreach (Control child in parent.Controls)
@@ -194,6 +228,14 @@ namespace HTTPWebCallApplication.Tests
         {
             Click("btnGetInventory");
             await Until(() => Status == "Ready", "the inventory");
+        }
+
+        // Logs in with the seed's user of the flavour and loads the inventory
+        public async Task Ready(string flavour)
+        {
+            if (flavour == "ovcirrus10") await Login(flavour, "org@example.com", "cirrus");
+            else await Login(flavour, "admin", "switch");
+            await Inventory();
         }
 
         // Chooses the flavour, types the credentials and logs in; waits for the status bar to say so.

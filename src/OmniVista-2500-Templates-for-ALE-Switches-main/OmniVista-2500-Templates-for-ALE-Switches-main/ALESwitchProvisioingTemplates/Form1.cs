@@ -71,7 +71,7 @@ namespace HTTPWebCallApplication
             Templates newSwitchTemplateWindow = new Templates();
             newSwitchTemplateWindow.url = txtUrl.Text;
             newSwitchTemplateWindow.token = txtAccessToken.Text;
-            newSwitchTemplateWindow.organizationid = CBorganizations.SelectedValue.ToString();
+            newSwitchTemplateWindow.organizationid = CBorganizations.SelectedValue?.ToString();
             newSwitchTemplateWindow.ShowDialog();
 
             RefreshData();
@@ -245,7 +245,7 @@ namespace HTTPWebCallApplication
                 device addDevice = new device();
                 addDevice.url = txtUrl.Text;
                 addDevice.token = txtAccessToken.Text;
-                addDevice.organizationid = CBorganizations.SelectedValue.ToString();
+                addDevice.organizationid = CBorganizations.SelectedValue?.ToString();
                 addDevice.mgtusertemplate_datatable = dt_managementuser;
                 addDevice.switchtemplates_data = dt_switchtemplates;
                 addDevice.ShowDialog();
@@ -257,7 +257,7 @@ namespace HTTPWebCallApplication
                 device addDevice = new device();
                 addDevice.url = txtUrl.Text;
                 addDevice.token = txtAccessToken.Text;
-                addDevice.organizationid = CBorganizations.SelectedValue.ToString();
+                addDevice.organizationid = CBorganizations.SelectedValue?.ToString();
                 addDevice.mgtusertemplate_datatable = dt_managementuser;
                 addDevice.switchtemplates_data = dt_switchtemplates;
                 addDevice.ShowDialog();
