@@ -102,7 +102,8 @@ namespace HTTPWebCallApplication
         }
 
         private void OpenWebBrowser(string urlsuffix) {
-            Process.Start (this.txtUrl.Text);
+            webbrowser browser = new webbrowser { url = this.txtUrl.Text, urlsuffix = urlsuffix, token = this.txtAccessToken.Text, username = this.txtUsername.Text, password = this.txtPassword.Text, mspid = this.txtMSPID.Text };
+            browser.Show();
         }
 
     }
