@@ -19,6 +19,8 @@ namespace HTTPWebCallApplication.Tests
     public static class Ui
     {
         private static readonly Control invoker = Start();
+        // the exceptions that the program's event handlers left unhandled
+        public static readonly List<Exception> Unhandled = new List<Exception>();
 
         private static Control Start()
         {
@@ -28,6 +30,7 @@ namespace HTTPWebCallApplication.Tests
             {
                 control = new Control();
                 control.CreateControl();
+                Application.ThreadException += (sender, e) => Unhandled.Add(e.Exception);
                 SynchronizationContext.SetSynchronizationContext(new WindowsFormsSynchronizationContext());
                 ready.Set();
                 Application.Run();
@@ -90,6 +93,7 @@ namespace HTTPWebCallApplication.Tests
                     {
                         app.Main = new Form1();
                         app.Main.Show();
+                        Ui.Unhandled.Clear();
                         await body(app);
                     }
                     finally
@@ -99,6 +103,7 @@ namespace HTTPWebCallApplication.Tests
                         app.watcher.Stop();
                         foreach (Form form in Application.OpenForms.Cast<Form>().ToList()) form.Close();
                     }
+                    Assert.Empty(Ui.Unhandled);
                 });
             }
             finally

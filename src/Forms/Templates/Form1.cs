@@ -84,7 +84,7 @@ namespace HTTPWebCallApplication
 
                    
 
-                    DGVValueMapping.Sort(DGVValueMapping.Columns["Name"], ListSortDirection.Ascending);
+                    DGVValueMapping.Sort(DGVValueMapping.Columns["name"], ListSortDirection.Ascending);
                     DGVValueMapping.AutoResizeColumns();
                     DGVValueMapping.Refresh();
 
@@ -149,7 +149,7 @@ namespace HTTPWebCallApplication
 
 
 
-                    DGVValueMapping.Sort(DGVValueMapping.Columns["Name"], ListSortDirection.Ascending);
+                    DGVValueMapping.Sort(DGVValueMapping.Columns["name"], ListSortDirection.Ascending);
                     DGVValueMapping.AutoResizeColumns();
                     DGVValueMapping.Refresh();
 
@@ -201,7 +201,7 @@ namespace HTTPWebCallApplication
 
 
 
-                    DGVValueMapping.Sort(DGVValueMapping.Columns["Name"], ListSortDirection.Ascending);
+                    DGVValueMapping.Sort(DGVValueMapping.Columns["name"], ListSortDirection.Ascending);
                     DGVValueMapping.AutoResizeColumns();
                     DGVValueMapping.Refresh();
 
