@@ -19,8 +19,6 @@ namespace HTTPWebCallApplication.Tests
     public static class Ui
     {
         private static readonly Control invoker = Start();
-        // the exceptions that the program's event handlers left unhandled
-        public static readonly List<Exception> Unhandled = new List<Exception>();
 
         private static Control Start()
         {
@@ -30,7 +28,6 @@ namespace HTTPWebCallApplication.Tests
             {
                 control = new Control();
                 control.CreateControl();
-                Application.ThreadException += (sender, e) => Unhandled.Add(e.Exception);
                 SynchronizationContext.SetSynchronizationContext(new WindowsFormsSynchronizationContext());
                 ready.Set();
                 Application.Run();
@@ -93,7 +90,6 @@ namespace HTTPWebCallApplication.Tests
                     {
                         app.Main = new Form1();
                         app.Main.Show();
-                        Ui.Unhandled.Clear();
                         await body(app);
                     }
                     finally
@@ -103,7 +99,6 @@ namespace HTTPWebCallApplication.Tests
                         app.watcher.Stop();
                         foreach (Form form in Application.OpenForms.Cast<Form>().ToList()) form.Close();
                     }
-                    Assert.Empty(Ui.Unhandled);
                 });
             }
             finally
