@@ -50,10 +50,10 @@ namespace HTTPWebCallApplication.Tests
                 App.Get<TextBox>(form, "txtTemplateName").Text = "Edge";
                 App.Click(App.Get<Button>(form, "btnSave"));
             });
+            object before = app.Get<DataGridView>("DGVSwitchTemplates").DataSource;
             app.Click("btnCreateSwitchTemplate");
             await app.Message(created);
-            await app.Idle();
-            await app.Until(() => app.Status == "Ready", "the refresh");
+            await app.Until(() => app.Get<DataGridView>("DGVSwitchTemplates").DataSource != before, "the refresh");
             DataGridViewRow edge = app.Get<DataGridView>("DGVSwitchTemplates").Rows.Cast<DataGridViewRow>().Single(r => (string)r.Cells["Name"].Value == "Edge");
             Assert.Equal("system name $hostname\nvlan $vlan", edge.Cells[1].Value);
         });
@@ -103,10 +103,10 @@ namespace HTTPWebCallApplication.Tests
                 App.Click(App.Get<Button>(form, "btnSave"));
             });
             app.SelectRow("DGVProvisioning", column, serial);
+            object before = app.Get<DataGridView>("DGVSwitchTemplates").DataSource;
             app.Click("btnOpenTemplate");
             await app.Message("Response: Result code: 200");
-            await app.Idle();
-            await app.Until(() => app.Status == "Ready", "the refresh");
+            await app.Until(() => app.Get<DataGridView>("DGVSwitchTemplates").DataSource != before, "the refresh");
             DataGridViewRow access = app.Get<DataGridView>("DGVSwitchTemplates").Rows.Cast<DataGridViewRow>().Single(r => (string)r.Cells["Name"].Value == "Access");
             Assert.EndsWith("vlan 1\nvlan 10", (string)access.Cells[1].Value);
         });
