@@ -170,7 +170,7 @@ namespace OmniVistaStub
                         }
                     });
             }
-            if (path.Length == 3 && path[1] == "msps" || path.Length == 5 && path[1] == "msps")
+            if (path.Length == 5 && path[1] == "msps")
             {
                 if (method == "GET" && (string)user["msp"] == path[2])
                 {
