@@ -157,18 +157,25 @@ namespace HTTPWebCallApplication.Tests
         });
 
         [Theory]
-        [InlineData("ov2500", "Serial Number", "T1000001", "Provisioning Template", "Response: Result code: 200")]
-        [InlineData("ovcirrus10", "SerialNumber", "C1000001", "Template", "Response: Result code: 200")]
-        public void Edit_rule_puts_it(string flavour, string column, string serial, string template, string message) => App.Run(async app =>
+        [InlineData("ov2500", "Serial Number", "T1000001", "Value Mapping")]
+        [InlineData("ovcirrus10", "SerialNumber", "C1000001", "valueMapping")]
+        public void Edit_rule_of_the_first_template_shows_and_keeps_its_value_mapping(string flavour, string column, string serial, string valueMapping) => App.Run(async app =>
         {
             await app.Ready(flavour);
             app.SelectRow("DGVProvisioning", column, serial);
-            SaveRule(app, serial, "Plain", null);
+            app.OnDialog("device", async form =>
+            {
+                ComboBox mappings = App.Get<ComboBox>(form, "cbValueMapping");
+                await app.Until(() => mappings.DataSource != null, "the template's value mappings");
+                Assert.True(mappings.Enabled);
+                Assert.Equal("access-1", mappings.Text);
+                App.Click(App.Get<Button>(form, "btnSave"));
+            });
             app.Click("btnEditDevice");
-            await app.Message(message);
+            await app.Message("Response: Result code: 200");
             await app.Until(() => app.Status == "Provisioning rules loaded", "the rules");
             DataGridViewRow rule = app.Get<DataGridView>("DGVProvisioning").Rows.Cast<DataGridViewRow>().Single(r => (string)r.Cells[column].Value == serial);
-            Assert.Equal("Plain", rule.Cells[template].Value);
+            Assert.Equal("access-1", rule.Cells[valueMapping].Value);
         });
 
         [Fact]

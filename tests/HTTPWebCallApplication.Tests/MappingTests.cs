@@ -172,7 +172,7 @@ namespace HTTPWebCallApplication.Tests
         [Theory]
         [InlineData("ov2500")]
         [InlineData("ovcirrus10")]
-        public void New_value_mapping_asks_for_each_variable_of_the_template(string flavour) => App.Run(async app =>
+        public void New_value_mapping_asks_for_each_variable_of_the_first_template(string flavour) => App.Run(async app =>
         {
             await app.Ready(flavour);
             app.Select("TPValueMappings");
@@ -180,9 +180,7 @@ namespace HTTPWebCallApplication.Tests
             app.OnDialog("valuemapping", async form =>
             {
                 App.Get<TextBox>(form, "txtValueMappingName").Text = "access-3";
-                ComboBox templates = App.Get<ComboBox>(form, "CBValueMappingTemplateName");
-                App.Choose(templates, "Plain");
-                App.Choose(templates, "Access");
+                Assert.Equal("Access", App.Get<ComboBox>(form, "CBValueMappingTemplateName").Text);
                 await app.Until(() => App.Controls(form).Any(c => c.Name == "txt_ip"), "the variables' boxes");
                 App.Controls(form).Single(c => c.Name == "txt_hostname").Text = "access-3";
                 App.Controls(form).Single(c => c.Name == "txt_ip").Text = "10.0.0.13";

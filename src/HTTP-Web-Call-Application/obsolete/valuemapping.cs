@@ -236,8 +236,8 @@ namespace HTTPWebCallApplication
 
         private void valuemapping_Load(object sender, EventArgs e)
         {
-            CBValueMappingTemplateName.DataSource = switch_template_data;
             CBValueMappingTemplateName.DisplayMember = "Name";
+            CBValueMappingTemplateName.DataSource = switch_template_data;
         }
 
         private void CBValueMappingTemplateName_SelectedIndexChanged(object sender, EventArgs e)

@@ -48,8 +48,8 @@ namespace HTTPWebCallApplication
         }
         private void device_Load(object sender, EventArgs e)
         {
-            cbSwitchTemplate.DataSource = switchtemplates_data;
             cbSwitchTemplate.DisplayMember = "name";
+            cbSwitchTemplate.DataSource = switchtemplates_data;
             cbSwitchTemplate.Text = provtemplate_data;
 
             CBMgtTemplate.DataSource = mgtusertemplate_datatable;
