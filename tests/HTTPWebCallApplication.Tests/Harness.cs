@@ -184,9 +184,11 @@ namespace HTTPWebCallApplication.Tests
             }
         }
 
-        // Answers the next file dialog with the path, through its file-name box and Open button
+        // Answers the next file dialog with the path: in the file's folder (the one it remembers may be gone), through its file-name box and Open button
         public void OpenFile(string path) => OnDialog("DialogForm", form =>
         {
+            Control view = Controls(form).First(c => c.GetType().Name == "MWFFileView");
+            view.GetType().GetMethod("ChangeDirectory", new[] { typeof(object), typeof(string) }).Invoke(view, new object[] { null, Path.GetDirectoryName(path) });
             Controls(form).OfType<ComboBox>().First(c => c.GetType() == typeof(ComboBox) && c.DropDownStyle == ComboBoxStyle.DropDown).Text = path;
             Click(Controls(form).OfType<Button>().First(b => b.Text == "Open"));
         });
