@@ -12,11 +12,13 @@ namespace HTTPWebCallApplication
     {
         private async void cbSwitchTemplate_SelectedIndexChanged(object sender, EventArgs e)
         {
+            string template = cbSwitchTemplate.Text;
             if (Properties.Settings.Default.omnivista == "ovcirrus4")
             {
                 List<string> valuemappinglist = new List<string>();
                 String apisuffix = "api/provisioning/template/valuemappings?templateName=" + cbSwitchTemplate.Text;
                 HTTPResults result = await HTTPGETAsync(url, apisuffix, token);
+                if (template != cbSwitchTemplate.Text) return;
                 dynamic JSONObject = JToken.Parse(result.result);
                 var objresponse = JSONObject.response.data;
                 if ((JSONObject.response.status.Value == "SUCCESS") && (objresponse.HasValues == true))
@@ -62,6 +64,7 @@ namespace HTTPWebCallApplication
                 List<string> valuemappinglist = new List<string>();
                 String apisuffix = "api/provisioning/template/valuemappings?templateName=" + cbSwitchTemplate.Text;
                 HTTPResults result = await HTTPGETAsync(url, apisuffix, token);
+                if (template != cbSwitchTemplate.Text) return;
                 dynamic JSONObject = JToken.Parse(result.result);
                 var objresponse = JSONObject.response.data;
                 if ((JSONObject.response.status.Value == "SUCCESS") && (objresponse.HasValues == true))
@@ -108,6 +111,7 @@ namespace HTTPWebCallApplication
                     List<string> valuemappinglist = new List<string>();
                     String apisuffix = "api/organizations/" + organizationid + "/lan-configuration/switch-config-templates/" + cbSwitchTemplate.Text + "/value-mappings";
                     HTTPResults result = await HTTPGETAsync(url, apisuffix, token);
+                    if (template != cbSwitchTemplate.Text) return;
                     dynamic JSONObject = JToken.Parse(result.result);
                     var objresponse = JSONObject.data;
                     if ((JSONObject.status == "200") && (objresponse.HasValues == true))

@@ -156,26 +156,43 @@ namespace HTTPWebCallApplication.Tests
             await app.Message("Not available: This feature is not yet available for OVC10.");
         });
 
+        // Edit Rule shows the rule's value mapping, on the first template and on a later one, and keeps it on Save
         [Theory]
         [InlineData("ov2500", "Serial Number", "T1000001", "Value Mapping")]
         [InlineData("ovcirrus10", "SerialNumber", "C1000001", "valueMapping")]
-        public void Edit_rule_of_the_first_template_shows_and_keeps_its_value_mapping(string flavour, string column, string serial, string valueMapping) => App.Run(async app =>
+        public void Edit_rule_shows_and_keeps_its_value_mapping_on_any_template(string flavour, string column, string serial, string valueMapping) => App.Run(async app =>
         {
             await app.Ready(flavour);
-            app.SelectRow("DGVProvisioning", column, serial);
-            app.OnDialog("device", async form =>
+            async Task Edit(string expected, string template, string chosen)
             {
-                ComboBox mappings = App.Get<ComboBox>(form, "cbValueMapping");
-                await app.Until(() => mappings.DataSource != null, "the template's value mappings");
-                Assert.True(mappings.Enabled);
-                Assert.Equal("access-1", mappings.Text);
-                App.Click(App.Get<Button>(form, "btnSave"));
-            });
-            app.Click("btnEditDevice");
-            await app.Message("Response: Result code: 200");
-            await app.Until(() => app.Status == "Provisioning rules loaded", "the rules");
-            DataGridViewRow rule = app.Get<DataGridView>("DGVProvisioning").Rows.Cast<DataGridViewRow>().Single(r => (string)r.Cells[column].Value == serial);
-            Assert.Equal("access-1", rule.Cells[valueMapping].Value);
+                app.Messages.Clear();
+                app.SelectRow("DGVProvisioning", column, serial);
+                app.OnDialog("device", async form =>
+                {
+                    ComboBox mappings = App.Get<ComboBox>(form, "cbValueMapping");
+                    await app.Until(() => mappings.FindStringExact(expected) >= 0, "the rule's template's value mappings");
+                    Assert.True(mappings.Enabled);
+                    Assert.Equal(expected, mappings.Text);
+                    if (template != null)
+                    {
+                        App.Choose(App.Get<ComboBox>(form, "cbSwitchTemplate"), template);
+                        await app.Until(() => mappings.FindStringExact(chosen) >= 0, "the chosen template's value mappings");
+                        App.Choose(mappings, chosen);
+                    }
+                    App.Click(App.Get<Button>(form, "btnSave"));
+                });
+                DataGridView rules = app.Get<DataGridView>("DGVProvisioning");
+                object before = rules.DataSource;
+                app.Click("btnEditDevice");
+                await app.Message("Response: Result code: 200");
+                await app.Until(() => rules.DataSource != before, "the rules");
+                DataGridViewRow rule = rules.Rows.Cast<DataGridViewRow>().Single(r => (string)r.Cells[column].Value == serial);
+                Assert.Equal(chosen ?? expected, rule.Cells[valueMapping].Value);
+                await app.Idle();
+            }
+            await Edit("access-1", null, null);
+            await Edit("access-1", "Distribution", "distribution-2");
+            await Edit("distribution-2", null, null);
         });
 
         [Fact]

@@ -24,9 +24,9 @@ namespace HTTPWebCallApplication.Tests
         private static string[] Names(DataGridView grid) => grid.Rows.Cast<DataGridViewRow>().Select(r => (string)r.Cells["Name"].Value).ToArray();
 
         [Theory]
-        [InlineData("ov2500", new[] { "Access", "Core", "Plain" })]
-        [InlineData("ovcirrus4", new[] { "Access", "Core", "Plain" })]
-        [InlineData("ovcirrus10", new[] { "Access", "Plain" })]
+        [InlineData("ov2500", new[] { "Access", "Core", "Distribution", "Plain" })]
+        [InlineData("ovcirrus4", new[] { "Access", "Core", "Distribution", "Plain" })]
+        [InlineData("ovcirrus10", new[] { "Access", "Distribution", "Plain" })]
         public void Lists_the_switch_templates(string flavour, string[] names) => App.Run(async app =>
         {
             await app.Ready(flavour);
