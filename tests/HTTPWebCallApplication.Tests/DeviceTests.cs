@@ -163,36 +163,34 @@ namespace HTTPWebCallApplication.Tests
         public void Edit_rule_shows_and_keeps_its_value_mapping_on_any_template(string flavour, string column, string serial, string valueMapping) => App.Run(async app =>
         {
             await app.Ready(flavour);
-            async Task Edit(string expected, string template, string chosen)
+            // Answers the dialog: the value mapping shown, then Save
+            void ShowsAndSaves(string shown) => app.OnDialog("device", async form =>
+            {
+                ComboBox mappings = App.Get<ComboBox>(form, "cbValueMapping");
+                await app.Until(() => mappings.FindStringExact(shown) >= 0, "the rule's template's value mappings");
+                Assert.True(mappings.Enabled);
+                Assert.Equal(shown, mappings.Text);
+                App.Click(App.Get<Button>(form, "btnSave"));
+            });
+            async Task Edit(string kept)
             {
                 app.Messages.Clear();
                 app.SelectRow("DGVProvisioning", column, serial);
-                app.OnDialog("device", async form =>
-                {
-                    ComboBox mappings = App.Get<ComboBox>(form, "cbValueMapping");
-                    await app.Until(() => mappings.FindStringExact(expected) >= 0, "the rule's template's value mappings");
-                    Assert.True(mappings.Enabled);
-                    Assert.Equal(expected, mappings.Text);
-                    if (template != null)
-                    {
-                        App.Choose(App.Get<ComboBox>(form, "cbSwitchTemplate"), template);
-                        await app.Until(() => mappings.FindStringExact(chosen) >= 0, "the chosen template's value mappings");
-                        App.Choose(mappings, chosen);
-                    }
-                    App.Click(App.Get<Button>(form, "btnSave"));
-                });
                 DataGridView rules = app.Get<DataGridView>("DGVProvisioning");
                 object before = rules.DataSource;
                 app.Click("btnEditDevice");
                 await app.Message("Response: Result code: 200");
                 await app.Until(() => rules.DataSource != before, "the rules");
                 DataGridViewRow rule = rules.Rows.Cast<DataGridViewRow>().Single(r => (string)r.Cells[column].Value == serial);
-                Assert.Equal(chosen ?? expected, rule.Cells[valueMapping].Value);
+                Assert.Equal(kept, rule.Cells[valueMapping].Value);
                 await app.Idle();
             }
-            await Edit("access-1", null, null);
-            await Edit("access-1", "Distribution", "distribution-2");
-            await Edit("distribution-2", null, null);
+            ShowsAndSaves("access-1");
+            await Edit("access-1");
+            SaveRule(app, serial, "Distribution", "distribution-2");
+            await Edit("distribution-2");
+            ShowsAndSaves("distribution-2");
+            await Edit("distribution-2");
         });
 
         [Fact]
