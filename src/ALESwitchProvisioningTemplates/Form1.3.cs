@@ -9,6 +9,7 @@ using System.Windows.Forms;
 using log4net;
 using Color = System.Drawing.Color;
 using Font = System.Drawing.Font;
+using Newtonsoft.Json;
 using Newtonsoft.Json.Linq;
 namespace HTTPWebCallApplication
 {
@@ -63,13 +64,22 @@ namespace HTTPWebCallApplication
                             P[i] = new XMLProvisioningRules();
                             P[i].SetInfo(line[0], line[1], line[2], line[3]);
 
-                            string httppayload = "{\"serialOrMac\": \"" + line[0] + "\",\"provisioningTemplate\": \"" + line[1] + "\",\"valueMapping\": \"" + line[2] + "\",\"mgmtUsersTemplate\": \"" + line[3] + "\",\"writeMemory\": \"true\"}";
+                            string httppayload = "{\"serialOrMac\": " + JsonConvert.ToString(line[0]) + ",\"provisioningTemplate\": " + JsonConvert.ToString(line[1]) + ",\"valueMapping\": " + JsonConvert.ToString(line[2]) + ",\"mgmtUsersTemplate\": " + JsonConvert.ToString(line[3]) + ",\"writeMemory\": \"true\"}";
                             HTTPResults result = await HTTPPOSTAsync(txtUrl.Text, @"api/provisioning/template/rule", httppayload, txtAccessToken.Text);
                             HTTPResultMessage result_message = new HTTPResultMessage();
-                            dynamic JSONObject = JToken.Parse(result.result);
-                            result_message.code = JSONObject.statusCode;
-                            result_message.status = JSONObject.response.translated.statusTranslated;
-                            result_message.response = JSONObject.response.translated.messageTranslated;
+                            try
+                            {
+                                dynamic JSONObject = JToken.Parse(result.result);
+                                result_message.code = JSONObject.statusCode;
+                                result_message.status = JSONObject.response.translated.statusTranslated;
+                                result_message.response = JSONObject.response.translated.messageTranslated;
+                            }
+                            catch (Exception ex)
+                            {
+                                log.Info("Error while importing provisioning rules. " + ex.Message);
+                                result_message.status = "FAILED code: " + result.code.ToString();
+                                result_message.response = result.result ?? result.errorMessage;
+                            }
 
                             if (result_message.status == "SUCCESS")
                             {
@@ -146,13 +156,22 @@ namespace HTTPWebCallApplication
                             P[i] = new XMLProvisioningRules();
                             P[i].SetInfo(line[0], line[1], line[2], line[3]);
 
-                            string httppayload = "{\"serialOrMac\": \"" + line[0] + "\",\"provisioningTemplate\": \"" + line[1] + "\",\"valueMapping\": \"" + line[2] + "\",\"mgmtUsersTemplate\": \"" + line[3] + "\",\"writeMemory\": \"true\"}";
+                            string httppayload = "{\"serialOrMac\": " + JsonConvert.ToString(line[0]) + ",\"provisioningTemplate\": " + JsonConvert.ToString(line[1]) + ",\"valueMapping\": " + JsonConvert.ToString(line[2]) + ",\"mgmtUsersTemplate\": " + JsonConvert.ToString(line[3]) + ",\"writeMemory\": \"true\"}";
                             HTTPResults result = await HTTPPOSTAsync(txtUrl.Text, @"api/provisioning/template/rule", httppayload, txtAccessToken.Text);
                             HTTPResultMessage result_message = new HTTPResultMessage();
-                            dynamic JSONObject = JToken.Parse(result.result);
-                            result_message.code = JSONObject.statusCode;
-                            result_message.status = JSONObject.response.translated.statusTranslated;
-                            result_message.response = JSONObject.response.translated.messageTranslated;
+                            try
+                            {
+                                dynamic JSONObject = JToken.Parse(result.result);
+                                result_message.code = JSONObject.statusCode;
+                                result_message.status = JSONObject.response.translated.statusTranslated;
+                                result_message.response = JSONObject.response.translated.messageTranslated;
+                            }
+                            catch (Exception ex)
+                            {
+                                log.Info("Error while importing provisioning rules. " + ex.Message);
+                                result_message.status = "FAILED code: " + result.code.ToString();
+                                result_message.response = result.result ?? result.errorMessage;
+                            }
 
                             if (result_message.status == "SUCCESS")
                             {
@@ -238,17 +257,17 @@ namespace HTTPWebCallApplication
                             PhysicalLocation = line[8];
                         }
 
-                        string httppayload = "{\"deviceId\":\"" + line[0] + "\"," +
-                            "\"physicalLocation\":\"" + PhysicalLocation + "\"," +
-                            "\"orgId\":\"" + CBorganizations.SelectedValue.ToString() + "\"," +
+                        string httppayload = "{\"deviceId\":" + JsonConvert.ToString(line[0]) + "," +
+                            "\"physicalLocation\":" + JsonConvert.ToString(PhysicalLocation) + "," +
+                            "\"orgId\":" + JsonConvert.ToString(CBorganizations.SelectedValue.ToString()) + "," +
                             "\"createAnother\":false," +
-                            "\"managementMode\":\"" + line[9] + "\"," +
-                            "\"serialNumber\":\"" + line[2] + "\"," +
-                            "\"name\":\"" + line[1] + "\"," +
+                            "\"managementMode\":" + JsonConvert.ToString(line[9]) + "," +
+                            "\"serialNumber\":" + JsonConvert.ToString(line[2]) + "," +
+                            "\"name\":" + JsonConvert.ToString(line[1]) + "," +
                             "\"deviceFamily\":\"AOS\"," +
-                            "\"mgmtUsersTemplate\":\"" + line[6] + "\"," +
-                            "\"provisioningTemplate\":\"" + line[4] + "\"," +
-                            "\"valueMappingTemplate\":\"" + line[5] + "\"}";
+                            "\"mgmtUsersTemplate\":" + JsonConvert.ToString(line[6]) + "," +
+                            "\"provisioningTemplate\":" + JsonConvert.ToString(line[4]) + "," +
+                            "\"valueMappingTemplate\":" + JsonConvert.ToString(line[5]) + "}";
                         string apisuffix = "api/organizations/" + CBorganizations.SelectedValue.ToString() + "/sites/" + line[7] + "/devices/" + line[0];
                         HTTPResults result = await HTTPPUTAsync(txtUrl.Text, apisuffix, httppayload, txtAccessToken.Text);
                         HTTPResultMessage result_message = new HTTPResultMessage();

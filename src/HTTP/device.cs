@@ -16,7 +16,7 @@ namespace HTTPWebCallApplication
             if (Properties.Settings.Default.omnivista == "ovcirrus4")
             {
                 List<string> valuemappinglist = new List<string>();
-                String apisuffix = "api/provisioning/template/valuemappings?templateName=" + cbSwitchTemplate.Text;
+                String apisuffix = "api/provisioning/template/valuemappings?templateName=" + Uri.EscapeDataString(cbSwitchTemplate.Text);
                 HTTPResults result = await HTTPGETAsync(url, apisuffix, token);
                 if (template != cbSwitchTemplate.Text) return;
                 dynamic JSONObject = JToken.Parse(result.result);
@@ -62,7 +62,7 @@ namespace HTTPWebCallApplication
                 if (Properties.Settings.Default.omnivista == "ov2500")
             {
                 List<string> valuemappinglist = new List<string>();
-                String apisuffix = "api/provisioning/template/valuemappings?templateName=" + cbSwitchTemplate.Text;
+                String apisuffix = "api/provisioning/template/valuemappings?templateName=" + Uri.EscapeDataString(cbSwitchTemplate.Text);
                 HTTPResults result = await HTTPGETAsync(url, apisuffix, token);
                 if (template != cbSwitchTemplate.Text) return;
                 dynamic JSONObject = JToken.Parse(result.result);
@@ -109,7 +109,7 @@ namespace HTTPWebCallApplication
                 try
                 {
                     List<string> valuemappinglist = new List<string>();
-                    String apisuffix = "api/organizations/" + organizationid + "/lan-configuration/switch-config-templates/" + cbSwitchTemplate.Text + "/value-mappings";
+                    String apisuffix = "api/organizations/" + organizationid + "/lan-configuration/switch-config-templates/" + Uri.EscapeDataString(cbSwitchTemplate.Text) + "/value-mappings";
                     HTTPResults result = await HTTPGETAsync(url, apisuffix, token);
                     if (template != cbSwitchTemplate.Text) return;
                     dynamic JSONObject = JToken.Parse(result.result);

@@ -194,9 +194,32 @@ namespace HTTPWebCallApplication.Tests
         });
 
         [Fact]
-        public void Delete_rule_asks_first() => App.Run(async app =>
+        public void Save_rule_with_the_server_gone_shows_the_error_and_keeps_the_dialog() => App.Run(async app =>
         {
             await app.Ready("ov2500");
+            Form dialog = null;
+            app.OnDialog("device", async form =>
+            {
+                dialog = form;
+                await app.Until(() => App.Get<ComboBox>(form, "cbValueMapping").Enabled, "the rule's value mappings");
+                app.Stub.Dispose();
+                App.Click(App.Get<Button>(form, "btnSave"));
+            });
+            app.SelectRow("DGVProvisioning", "Serial Number", "T1000001");
+            app.Click("btnEditDevice");
+            await app.Message("Error: System.");
+            Assert.True(dialog.Visible);
+            dialog.Close();
+        });
+
+        [Fact]
+        public void Delete_rule_needs_a_chosen_rule_and_asks_first() => App.Run(async app =>
+        {
+            await app.Ready("ov2500");
+            app.Select("TPProvisioning");
+            app.Get<DataGridView>("DGVProvisioning").ClearSelection();
+            app.Click("btnDeleteDeviceRule");
+            await app.Message("Delete Provisioning Rule: No Provisioning Rule is selected.");
             app.SelectRow("DGVProvisioning", "Serial Number", "T1000001");
             app.AnswerNo = true;
             app.Click("btnDeleteDeviceRule");
@@ -224,6 +247,19 @@ namespace HTTPWebCallApplication.Tests
             Assert.Contains(counts, result);
             await app.Until(() => app.Status == "Provisioning rules loaded", "the rules");
             Assert.Equal(2, app.Get<DataGridView>("DGVProvisioning").Rows.Count);
+        });
+
+        [Fact]
+        public void Import_rules_counts_a_refused_answer_as_a_failure() => App.Run(async app =>
+        {
+            await app.Ready("ov2500");
+            app.Type("txtAccessToken", "expired");
+            string file = Path.Combine(Path.GetTempPath(), "rules-refused.csv");
+            File.WriteAllText(file, "serial,template,valuemapping,mgmtuser\nT2000002,Access,access-1,admins\n");
+            app.OpenFile(file);
+            app.Click("btnImportRules");
+            await app.Message("Import: Import finished");
+            Assert.Contains("Success: 0 | Failure: 1", File.ReadAllText(app.Main.LogFolder + "\\ProvisioningRules_last_import_result.txt"));
         });
 
         [Fact]

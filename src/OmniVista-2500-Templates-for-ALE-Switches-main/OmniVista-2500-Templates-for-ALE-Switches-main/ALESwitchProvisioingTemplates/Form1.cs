@@ -174,6 +174,11 @@ namespace HTTPWebCallApplication
         {
             if (Properties.Settings.Default.omnivista == "ovcirrus4")
             {
+                if (DGVProvisioning.SelectedCells.Count == 0)
+                {
+                    MessageBox.Show("No Provisioning Rule is selected.", "Delete Provisioning Rule", MessageBoxButtons.OK, MessageBoxIcon.Information);
+                    return;
+                }
                 int selectedrowindex = DGVProvisioning.SelectedCells[0].RowIndex;
                 DataGridViewRow selectedRow = DGVProvisioning.Rows[selectedrowindex];
 
@@ -204,6 +209,11 @@ namespace HTTPWebCallApplication
             }
             else if (Properties.Settings.Default.omnivista == "ov2500")
             {
+                if (DGVProvisioning.SelectedCells.Count == 0)
+                {
+                    MessageBox.Show("No Provisioning Rule is selected.", "Delete Provisioning Rule", MessageBoxButtons.OK, MessageBoxIcon.Information);
+                    return;
+                }
                 int selectedrowindex = DGVProvisioning.SelectedCells[0].RowIndex;
                 DataGridViewRow selectedRow = DGVProvisioning.Rows[selectedrowindex];
 
