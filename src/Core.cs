@@ -17,6 +17,11 @@ namespace HTTPWebCallApplication
         #region Value Mapping
 		private async void btnValueMappingDelete_Click(object sender, EventArgs e)
 		{
+            if (DGVValueMapping.SelectedCells.Count == 0)
+            {
+                MessageBox.Show("No Value Mapping is selected.", "Delete Value Mapping", MessageBoxButtons.OK, MessageBoxIcon.Information);
+                return;
+            }
             if (HTTPWebCallApplication.Properties.Settings.Default.omnivista == "ovcirrus4")
             {
                 string apisuffix = "";
@@ -28,7 +33,7 @@ namespace HTTPWebCallApplication
                 if (MessageBox.Show("Are you sure to delete the value mapping " + cellValue, "Delete Value Mapping", MessageBoxButtons.YesNo, MessageBoxIcon.Question) == DialogResult.Yes)
                 {
                     apisuffix = "api/provisioning/valuemapping";
-                    bodypayload = "[\"" + cellValue + "\"]";
+                    bodypayload = "[" + JsonConvert.ToString(cellValue) + "]";
                     
                     HTTPResults result = await HTTPDELETEAsync(this.txtUrl.Text, apisuffix, bodypayload, txtAccessToken.Text);
 
@@ -36,26 +41,35 @@ namespace HTTPWebCallApplication
 
                     //2021-10-01 20:00:00:455  Response body:{"statusCode":"200","status":"OK","httpMethod":"DELETE","timestamp":"2021-10-01 20:00:00:454","response":{"code":200,"message":"Deleted successfully."}}
 
-                    JObject jsonresult = JObject.Parse(result.result);
-
-                    string httpstatuscode = jsonresult.Value<string>("statusCode");
-                    string httpstatus = jsonresult.Value<string>("status");
-                    JObject httpresponse = jsonresult.Value<JObject>("response");
-
-                    if (httpstatuscode == "500")
+                    try
                     {
-                        MessageBox.Show("Something went wrong. " +
-                            "\nResult: " + httpstatus +
-                            "\n\nMessage: " + httpresponse["message"]["code"].ToString(), "Value Mapping not deleted", MessageBoxButtons.OK, MessageBoxIcon.Error);
+                        JObject jsonresult = JObject.Parse(result.result);
 
-                        GetValueMappings();
+                        string httpstatuscode = jsonresult.Value<string>("statusCode");
+                        string httpstatus = jsonresult.Value<string>("status");
+                        JObject httpresponse = jsonresult.Value<JObject>("response");
+
+                        if (httpstatuscode == "500")
+                        {
+                            MessageBox.Show("Something went wrong. " +
+                                "\nResult: " + httpstatus +
+                                "\n\nMessage: " + ((httpresponse["message"] as JObject)?["code"] ?? httpresponse["message"]).ToString(), "Value Mapping not deleted", MessageBoxButtons.OK, MessageBoxIcon.Error);
+
+                            GetValueMappings();
+                        }
+                        else if (httpstatuscode == "200")
+                        {
+                            MessageBox.Show("Result code: " + result.code.ToString() +
+                                           "\nValue Mapping is deleted!", "Value Mapping deleted", MessageBoxButtons.OK, MessageBoxIcon.Information);
+
+                            GetValueMappings();
+                        }
                     }
-                    else if (httpstatuscode == "200")
+                    catch (Exception ex)
                     {
-                        MessageBox.Show("Result code: " + result.code.ToString() +
-                                       "\nValue Mapping is deleted!", "Value Mapping deleted", MessageBoxButtons.OK, MessageBoxIcon.Information);
-
-                        GetValueMappings();
+                        log.Info("Error while deleting value mapping. " + ex.Message);
+                        log.Error(ex.StackTrace);
+                        MessageBox.Show(ex.ToString(), "Exception", MessageBoxButtons.OK, MessageBoxIcon.Error);
                     }
                     
                 }
@@ -71,7 +85,7 @@ namespace HTTPWebCallApplication
                 if (MessageBox.Show("Are you sure to delete the value mapping " + cellValue, "Delete Value Mapping", MessageBoxButtons.YesNo, MessageBoxIcon.Question) == DialogResult.Yes)
                 {
                     apisuffix = "api/provisioning/valuemapping";
-                    bodypayload = "[\"" + cellValue + "\"]";
+                    bodypayload = "[" + JsonConvert.ToString(cellValue) + "]";
                     
                     HTTPResults result = await HTTPDELETEAsync(this.txtUrl.Text, apisuffix, bodypayload, txtAccessToken.Text);
 
@@ -79,26 +93,35 @@ namespace HTTPWebCallApplication
 
                     //2021-10-01 20:00:00:455  Response body:{"statusCode":"200","status":"OK","httpMethod":"DELETE","timestamp":"2021-10-01 20:00:00:454","response":{"code":200,"message":"Deleted successfully."}}
 
-                    JObject jsonresult = JObject.Parse(result.result);
-
-                    string httpstatuscode = jsonresult.Value<string>("statusCode");
-                    string httpstatus = jsonresult.Value<string>("status");
-                    JObject httpresponse = jsonresult.Value<JObject>("response");
-
-                    if (httpstatuscode == "500")
+                    try
                     {
-                        MessageBox.Show("Something went wrong. " +
-                            "\nResult: " + httpstatus +
-                            "\n\nMessage: " + httpresponse["message"]["code"].ToString(), "Value Mapping not deleted", MessageBoxButtons.OK, MessageBoxIcon.Error);
+                        JObject jsonresult = JObject.Parse(result.result);
 
-                        GetValueMappings();
+                        string httpstatuscode = jsonresult.Value<string>("statusCode");
+                        string httpstatus = jsonresult.Value<string>("status");
+                        JObject httpresponse = jsonresult.Value<JObject>("response");
+
+                        if (httpstatuscode == "500")
+                        {
+                            MessageBox.Show("Something went wrong. " +
+                                "\nResult: " + httpstatus +
+                                "\n\nMessage: " + ((httpresponse["message"] as JObject)?["code"] ?? httpresponse["message"]).ToString(), "Value Mapping not deleted", MessageBoxButtons.OK, MessageBoxIcon.Error);
+
+                            GetValueMappings();
+                        }
+                        else if (httpstatuscode == "200")
+                        {
+                            MessageBox.Show("Result code: " + result.code.ToString() +
+                                           "\nValue Mapping is deleted!", "Value Mapping deleted", MessageBoxButtons.OK, MessageBoxIcon.Information);
+
+                            GetValueMappings();
+                        }
                     }
-                    else if (httpstatuscode == "200")
+                    catch (Exception ex)
                     {
-                        MessageBox.Show("Result code: " + result.code.ToString() +
-                                       "\nValue Mapping is deleted!", "Value Mapping deleted", MessageBoxButtons.OK, MessageBoxIcon.Information);
-
-                        GetValueMappings();
+                        log.Info("Error while deleting value mapping. " + ex.Message);
+                        log.Error(ex.StackTrace);
+                        MessageBox.Show(ex.ToString(), "Exception", MessageBoxButtons.OK, MessageBoxIcon.Error);
                     }
 
                 }
@@ -115,73 +138,82 @@ namespace HTTPWebCallApplication
                 if (MessageBox.Show("Are you sure to delete the value mapping " + cellValue, "Delete Value Mapping", MessageBoxButtons.YesNo, MessageBoxIcon.Question) == DialogResult.Yes)
                 {
                     apisuffix = "api/organizations/"+CBorganizations.SelectedValue.ToString()+ "/lan-configuration/value-mappings";
-                    bodypayload = "{\"names\": [\""+ cellValue + "\"]}";
+                    bodypayload = "{\"names\": [" + JsonConvert.ToString(cellValue) + "]}";
                     
                     HTTPResults result = await HTTPDELETEAsync(this.txtUrl.Text, apisuffix, bodypayload, txtAccessToken.Text);
 
                     LastResult(this.txtUrl.Text, apisuffix, result.result, result.code.ToString());
 
                    
-                    dynamic JSONObject = JToken.Parse(result.result);
-                    dynamic objresponse = JSONObject;
+                    try
+                    {
+                        dynamic JSONObject = JToken.Parse(result.result);
+                        dynamic objresponse = JSONObject;
 
-                    if (objresponse.status == "200")
-                    {
-                        MessageBox.Show("Result code: " + objresponse.status +
-                            "\r\nStatus: " + objresponse.message,
-                            "Response", MessageBoxButtons.OK, MessageBoxIcon.Information);
+                        if (objresponse.status == "200")
+                        {
+                            MessageBox.Show("Result code: " + objresponse.status +
+                                "\r\nStatus: " + objresponse.message,
+                                "Response", MessageBoxButtons.OK, MessageBoxIcon.Information);
 
-                        GetValueMappings();
-                    }
-                    else if (objresponse.status == "207")
-                    {
-                        MessageBox.Show("Result code: " + objresponse.status +
-                            "\r\nStatus: " + objresponse.message,
-                            "Response", MessageBoxButtons.OK, MessageBoxIcon.Information);
+                            GetValueMappings();
+                        }
+                        else if (objresponse.status == "207")
+                        {
+                            MessageBox.Show("Result code: " + objresponse.status +
+                                "\r\nStatus: " + objresponse.message,
+                                "Response", MessageBoxButtons.OK, MessageBoxIcon.Information);
 
-                        GetValueMappings();
+                            GetValueMappings();
+                        }
+                        else if (objresponse.errorCode == "400")
+                        {
+                            MessageBox.Show("Result code: " + objresponse.errorCode +
+                                " | " + objresponse.errors[0].errorMsg,
+                                "Response", MessageBoxButtons.OK, MessageBoxIcon.Error);
+                        }
+                        else if(objresponse.errorCode == "401")
+                        {
+                            MessageBox.Show("Result code: " + objresponse.errorCode +
+                                " | " + objresponse.errorDetails,
+                                "Response", MessageBoxButtons.OK, MessageBoxIcon.Error);
+                        }
+                        else if (objresponse.errorCode == "403")
+                        {
+                            MessageBox.Show("Result code: " + objresponse.errorCode +
+                                " | " + objresponse.errorDetails,
+                                "Response", MessageBoxButtons.OK, MessageBoxIcon.Error);
+                        }
+                        else if (objresponse.errorCode == "404")
+                        {
+                            MessageBox.Show("Result code: " + objresponse.errorCode +
+                                " | " + objresponse.errorDetails,
+                                "Response", MessageBoxButtons.OK, MessageBoxIcon.Error);
+                        }
+                        else if (objresponse.errorCode == "406")
+                        {
+                            MessageBox.Show("Result code: " + objresponse.errorCode +
+                                " | " + objresponse.errorMsg,
+                                "Response", MessageBoxButtons.OK, MessageBoxIcon.Error);
+                        }
+                        else if (objresponse.errorCode == "500")
+                        {
+                            MessageBox.Show("Result code: " + objresponse.errorCode +
+                                " | " + objresponse.errorDetails,
+                                "Response", MessageBoxButtons.OK, MessageBoxIcon.Error);
+                        }
+                        else
+                        {
+                            MessageBox.Show("Result code: " + objresponse.errorCode +
+                                " | " + objresponse.errorMsg,
+                                "Response", MessageBoxButtons.OK, MessageBoxIcon.Error);
+                        }
                     }
-                    else if (objresponse.errorCode == "400")
+                    catch (Exception ex)
                     {
-                        MessageBox.Show("Result code: " + objresponse.errorCode +
-                            " | " + objresponse.errors[0].errorMsg,
-                            "Response", MessageBoxButtons.OK, MessageBoxIcon.Error);
-                    }
-                    else if(objresponse.errorCode == "401")
-                    {
-                        MessageBox.Show("Result code: " + objresponse.errorCode +
-                            " | " + objresponse.errorDetails,
-                            "Response", MessageBoxButtons.OK, MessageBoxIcon.Error);
-                    }
-                    else if (objresponse.errorCode == "403")
-                    {
-                        MessageBox.Show("Result code: " + objresponse.errorCode +
-                            " | " + objresponse.errorDetails,
-                            "Response", MessageBoxButtons.OK, MessageBoxIcon.Error);
-                    }
-                    else if (objresponse.errorCode == "404")
-                    {
-                        MessageBox.Show("Result code: " + objresponse.errorCode +
-                            " | " + objresponse.errorDetails,
-                            "Response", MessageBoxButtons.OK, MessageBoxIcon.Error);
-                    }
-                    else if (objresponse.errorCode == "406")
-                    {
-                        MessageBox.Show("Result code: " + objresponse.errorCode +
-                            " | " + objresponse.errorMsg,
-                            "Response", MessageBoxButtons.OK, MessageBoxIcon.Error);
-                    }
-                    else if (objresponse.errorCode == "500")
-                    {
-                        MessageBox.Show("Result code: " + objresponse.errorCode +
-                            " | " + objresponse.errorDetails,
-                            "Response", MessageBoxButtons.OK, MessageBoxIcon.Error);
-                    }
-                    else
-                    {
-                        MessageBox.Show("Result code: " + objresponse.errorCode +
-                            " | " + objresponse.errorMsg,
-                            "Response", MessageBoxButtons.OK, MessageBoxIcon.Error);
+                        log.Info("Error while deleting value mapping. " + ex.Message);
+                        log.Error(ex.StackTrace);
+                        MessageBox.Show(ex.ToString(), "Exception", MessageBoxButtons.OK, MessageBoxIcon.Error);
                     }
                     
                 }

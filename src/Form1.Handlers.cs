@@ -50,31 +50,47 @@ namespace HTTPWebCallApplication
         // Shows the answer of an OmniVista (2500, Cirrus 4) create or update, as the device dialog does; true on success
         internal static bool OVAnswer(string answer)
         {
-            dynamic JSONObject = JToken.Parse(answer);
-            HTTPResultMessage result_message = new HTTPResultMessage();
-            result_message.code = JSONObject.statusCode;
-            result_message.status = JSONObject.status;
-            result_message.response = JSONObject.response;
-            if (result_message.code == "200" || result_message.code == "201")
+            try
             {
-                MessageBox.Show("Result code: " + result_message.code + "\r\nStatus: " + result_message.status, "Response", MessageBoxButtons.OK, MessageBoxIcon.Asterisk);
-                return true;
+                dynamic JSONObject = JToken.Parse(answer);
+                HTTPResultMessage result_message = new HTTPResultMessage();
+                result_message.code = JSONObject.statusCode;
+                result_message.status = JSONObject.status;
+                result_message.response = JSONObject.response;
+                if (result_message.code == "200" || result_message.code == "201")
+                {
+                    MessageBox.Show("Result code: " + result_message.code + "\r\nStatus: " + result_message.status, "Response", MessageBoxButtons.OK, MessageBoxIcon.Asterisk);
+                    return true;
+                }
+                MessageBox.Show("Result code: " + result_message.code + " | " + result_message.status + " | " + result_message.response?.ToString(), "Response", MessageBoxButtons.OK, MessageBoxIcon.Error);
+                return false;
             }
-            MessageBox.Show("Result code: " + result_message.code + " | " + result_message.status + " | " + result_message.response?.ToString(), "Response", MessageBoxButtons.OK, MessageBoxIcon.Error);
-            return false;
+            catch (Exception ex)
+            {
+                MessageBox.Show(ex.ToString(), "Error", MessageBoxButtons.OK, MessageBoxIcon.Error);
+                return false;
+            }
         }
 
         // Shows the answer of an OmniVista Cirrus 10 create or update, as the other OVC10 calls do; true on success
         internal static bool C10Answer(string answer)
         {
-            dynamic objresponse = JToken.Parse(answer);
-            if (objresponse.status == "200" || objresponse.status == "201")
+            try
             {
-                MessageBox.Show("Result code: " + objresponse.status + "\r\nStatus: " + objresponse.message, "Response", MessageBoxButtons.OK, MessageBoxIcon.Information);
-                return true;
+                dynamic objresponse = JToken.Parse(answer);
+                if (objresponse.status == "200" || objresponse.status == "201")
+                {
+                    MessageBox.Show("Result code: " + objresponse.status + "\r\nStatus: " + objresponse.message, "Response", MessageBoxButtons.OK, MessageBoxIcon.Information);
+                    return true;
+                }
+                MessageBox.Show("Result code: " + objresponse.errorCode + " | " + (objresponse.errorDetails ?? objresponse.errorMsg ?? objresponse.errors?[0]?.errorMsg), "Response", MessageBoxButtons.OK, MessageBoxIcon.Error);
+                return false;
             }
-            MessageBox.Show("Result code: " + objresponse.errorCode + " | " + (objresponse.errorDetails ?? objresponse.errorMsg ?? objresponse.errors?[0]?.errorMsg), "Response", MessageBoxButtons.OK, MessageBoxIcon.Error);
-            return false;
+            catch (Exception ex)
+            {
+                MessageBox.Show(ex.ToString(), "Error", MessageBoxButtons.OK, MessageBoxIcon.Error);
+                return false;
+            }
         }
     }
 }

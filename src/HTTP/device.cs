@@ -15,92 +15,106 @@ namespace HTTPWebCallApplication
             string template = cbSwitchTemplate.Text;
             if (Properties.Settings.Default.omnivista == "ovcirrus4")
             {
-                List<string> valuemappinglist = new List<string>();
-                String apisuffix = "api/provisioning/template/valuemappings?templateName=" + Uri.EscapeDataString(cbSwitchTemplate.Text);
-                HTTPResults result = await HTTPGETAsync(url, apisuffix, token);
-                if (template != cbSwitchTemplate.Text) return;
-                dynamic JSONObject = JToken.Parse(result.result);
-                var objresponse = JSONObject.response.data;
-                if ((JSONObject.response.status.Value == "SUCCESS") && (objresponse.HasValues == true))
+                try
                 {
-                    foreach (var item in objresponse)
+                    List<string> valuemappinglist = new List<string>();
+                    String apisuffix = "api/provisioning/template/valuemappings?templateName=" + Uri.EscapeDataString(cbSwitchTemplate.Text);
+                    HTTPResults result = await HTTPGETAsync(url, apisuffix, token);
+                    if (template != cbSwitchTemplate.Text) return;
+                    dynamic JSONObject = JToken.Parse(result.result);
+                    var objresponse = JSONObject.response.data;
+                    if ((JSONObject.response.status.Value == "SUCCESS") && (objresponse.HasValues == true))
                     {
-                        valuemappinglist.Add(item.Value);
+                        foreach (var item in objresponse)
+                        {
+                            valuemappinglist.Add(item.Value);
+                        }
+                        valuemappinglist.Sort();
+                        cbValueMapping.DataSource = valuemappinglist;
+                        cbValueMapping.Enabled = true;
+                        btnSave.Enabled = true;
+                        if (counter == 1)
+                        {
+                            cbValueMapping.Text = valuemapping_data;
+                            counter++;
+                        }
+                        else
+                        {
+                            cbValueMapping.Text = "";
+                            counter++;
+                        }
                     }
-                    valuemappinglist.Sort();
-                    cbValueMapping.DataSource = valuemappinglist;
-                    cbValueMapping.Enabled = true;
-                    btnSave.Enabled = true;
-                    if (counter == 1)
+                    else
+                    if ((JSONObject.response.status.Value == "NOTHING") && (objresponse.HasValues == true))
                     {
-                        cbValueMapping.Text = valuemapping_data;
-                        counter++;
+                        cbValueMapping.Enabled = false;
+                        MessageBox.Show("No Value Mappings configured for this template. Create Value Mappings first before creating a Provisioning Rule.", "Value Mapping Warning", MessageBoxButtons.OK, MessageBoxIcon.Warning);
+                        btnSave.Enabled = false;
+                        cbValueMapping.Text = "";
                     }
                     else
                     {
+                        cbValueMapping.Enabled = false;
+                        btnSave.Enabled = true;
                         cbValueMapping.Text = "";
-                        counter++;
                     }
                 }
-                else
-                if ((JSONObject.response.status.Value == "NOTHING") && (objresponse.HasValues == true))
+                catch (Exception ex)
                 {
-                    cbValueMapping.Enabled = false;
-                    MessageBox.Show("No Value Mappings configured for this template. Create Value Mappings first before creating a Provisioning Rule.", "Value Mapping Warning", MessageBoxButtons.OK, MessageBoxIcon.Warning);
-                    btnSave.Enabled = false;
-                    cbValueMapping.Text = "";
-                }
-                else
-                {
-                    cbValueMapping.Enabled = false;
-                    btnSave.Enabled = true;
-                    cbValueMapping.Text = "";
+                    MessageBox.Show(ex.ToString(), "Error", MessageBoxButtons.OK, MessageBoxIcon.Error);
                 }
 
             }
             else
                 if (Properties.Settings.Default.omnivista == "ov2500")
             {
-                List<string> valuemappinglist = new List<string>();
-                String apisuffix = "api/provisioning/template/valuemappings?templateName=" + Uri.EscapeDataString(cbSwitchTemplate.Text);
-                HTTPResults result = await HTTPGETAsync(url, apisuffix, token);
-                if (template != cbSwitchTemplate.Text) return;
-                dynamic JSONObject = JToken.Parse(result.result);
-                var objresponse = JSONObject.response.data;
-                if ((JSONObject.response.status.Value == "SUCCESS") && (objresponse.HasValues == true))
+                try
                 {
-                    foreach (var item in objresponse)
+                    List<string> valuemappinglist = new List<string>();
+                    String apisuffix = "api/provisioning/template/valuemappings?templateName=" + Uri.EscapeDataString(cbSwitchTemplate.Text);
+                    HTTPResults result = await HTTPGETAsync(url, apisuffix, token);
+                    if (template != cbSwitchTemplate.Text) return;
+                    dynamic JSONObject = JToken.Parse(result.result);
+                    var objresponse = JSONObject.response.data;
+                    if ((JSONObject.response.status.Value == "SUCCESS") && (objresponse.HasValues == true))
                     {
-                        valuemappinglist.Add(item.Value);
+                        foreach (var item in objresponse)
+                        {
+                            valuemappinglist.Add(item.Value);
+                        }
+                        valuemappinglist.Sort();
+                        cbValueMapping.DataSource = valuemappinglist;
+                        cbValueMapping.Enabled = true;
+                        btnSave.Enabled = true;
+                        if (counter == 1)
+                        {
+                            cbValueMapping.Text = valuemapping_data;
+                            counter++;
+                        }
+                        else
+                        {
+                            cbValueMapping.Text = "";
+                            counter++;
+                        }
                     }
-                    valuemappinglist.Sort();
-                    cbValueMapping.DataSource = valuemappinglist;
-                    cbValueMapping.Enabled = true;
-                    btnSave.Enabled = true;
-                    if (counter == 1)
+                    else
+                    if ((JSONObject.response.status.Value == "NOTHING") && (objresponse.HasValues == true))
                     {
-                        cbValueMapping.Text = valuemapping_data;
-                        counter++;
+                        cbValueMapping.Enabled = false;
+                        MessageBox.Show("No Value Mappings configured for this template. Create Value Mappings first before creating a Provisioning Rule.", "Value Mapping Warning", MessageBoxButtons.OK, MessageBoxIcon.Warning);
+                        btnSave.Enabled = false;
+                        cbValueMapping.Text = "";
                     }
                     else
                     {
+                        cbValueMapping.Enabled = false;
+                        btnSave.Enabled = true;
                         cbValueMapping.Text = "";
-                        counter++;
                     }
                 }
-                else
-                if ((JSONObject.response.status.Value == "NOTHING") && (objresponse.HasValues == true))
+                catch (Exception ex)
                 {
-                    cbValueMapping.Enabled = false;
-                    MessageBox.Show("No Value Mappings configured for this template. Create Value Mappings first before creating a Provisioning Rule.", "Value Mapping Warning", MessageBoxButtons.OK, MessageBoxIcon.Warning);
-                    btnSave.Enabled = false;
-                    cbValueMapping.Text = "";
-                }
-                else
-                {
-                    cbValueMapping.Enabled = false;
-                    btnSave.Enabled = true;
-                    cbValueMapping.Text = "";
+                    MessageBox.Show(ex.ToString(), "Error", MessageBoxButtons.OK, MessageBoxIcon.Error);
                 }
             }
             else

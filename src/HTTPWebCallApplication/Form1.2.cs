@@ -78,73 +78,105 @@ namespace HTTPWebCallApplication
         {
             if (HTTPWebCallApplication.Properties.Settings.Default.omnivista == "ovcirrus4")
             {
-                if (cellValue != "")
+                try
                 {
-                    string apisuffix = "api/provisioning/mgmtuserstemplate/" + cellValue;
-                    var result = await HTTPGETAsync(txtUrl.Text, apisuffix, txtAccessToken.Text);
-                    LastResult(txtUrl.Text, apisuffix, result.result, result.code.ToString());
-                    dynamic JSONObject = Newtonsoft.Json.Linq.JToken.Parse(result.result);
-                    dynamic objresponse = JSONObject.response.data; // extract json from response part
-                    managementuser ManagementUserWindow = new managementuser();
-                    ManagementUserWindow.mgtusertemplate_data = objresponse;
-                    ManagementUserWindow.url = txtUrl.Text;
-                    ManagementUserWindow.token = txtAccessToken.Text;
-                    ManagementUserWindow.ShowDialog();
-                    GetManagementUsers();
+                    if (cellValue != "")
+                    {
+                        string apisuffix = "api/provisioning/mgmtuserstemplate/" + cellValue;
+                        var result = await HTTPGETAsync(txtUrl.Text, apisuffix, txtAccessToken.Text);
+                        LastResult(txtUrl.Text, apisuffix, result.result, result.code.ToString());
+                        dynamic JSONObject = Newtonsoft.Json.Linq.JToken.Parse(result.result);
+                        dynamic objresponse = JSONObject.response.data; // extract json from response part
+                        managementuser ManagementUserWindow = new managementuser();
+                        ManagementUserWindow.mgtusertemplate_data = objresponse;
+                        ManagementUserWindow.url = txtUrl.Text;
+                        ManagementUserWindow.token = txtAccessToken.Text;
+                        ManagementUserWindow.ShowDialog();
+                        GetManagementUsers();
+                    }
+                    else
+                    {
+                        MessageBox.Show("No Management User Template is selected.", "Template Information", MessageBoxButtons.OK, MessageBoxIcon.Information);
+                    }
                 }
-                else
+                catch (Exception ex)
                 {
-                    MessageBox.Show("No Management User Template is selected.", "Template Information", MessageBoxButtons.OK, MessageBoxIcon.Information);
+                    log.Info("Error while getting management user template. " + ex.Message);
+                    log.Error(ex.StackTrace);
+                    MessageBox.Show(ex.ToString(), "Exception", MessageBoxButtons.OK, MessageBoxIcon.Error);
                 }
             }
             else if (HTTPWebCallApplication.Properties.Settings.Default.omnivista == "ov2500")
             {
-                if (cellValue != "")
+                try
                 {
-                    string apisuffix = "api/provisioning/mgmtuserstemplate/" + cellValue;
-                    var result = await HTTPGETAsync(txtUrl.Text, apisuffix, txtAccessToken.Text);
-                    LastResult(txtUrl.Text, apisuffix, result.result, result.code.ToString());
-                    dynamic JSONObject = Newtonsoft.Json.Linq.JToken.Parse(result.result);
-                    dynamic objresponse = JSONObject.response.data; // extract json from response part
-                    managementuser ManagementUserWindow = new managementuser();
-                    ManagementUserWindow.mgtusertemplate_data = objresponse;
-                    ManagementUserWindow.url = txtUrl.Text;
-                    ManagementUserWindow.token = txtAccessToken.Text;
-                    ManagementUserWindow.ShowDialog();
-                    GetManagementUsers();
+                    if (cellValue != "")
+                    {
+                        string apisuffix = "api/provisioning/mgmtuserstemplate/" + cellValue;
+                        var result = await HTTPGETAsync(txtUrl.Text, apisuffix, txtAccessToken.Text);
+                        LastResult(txtUrl.Text, apisuffix, result.result, result.code.ToString());
+                        dynamic JSONObject = Newtonsoft.Json.Linq.JToken.Parse(result.result);
+                        dynamic objresponse = JSONObject.response.data; // extract json from response part
+                        managementuser ManagementUserWindow = new managementuser();
+                        ManagementUserWindow.mgtusertemplate_data = objresponse;
+                        ManagementUserWindow.url = txtUrl.Text;
+                        ManagementUserWindow.token = txtAccessToken.Text;
+                        ManagementUserWindow.ShowDialog();
+                        GetManagementUsers();
+                    }
+                    else
+                    {
+                        MessageBox.Show("No Management User Template is selected.", "Template Information", MessageBoxButtons.OK, MessageBoxIcon.Information);
+                    }
                 }
-                else
+                catch (Exception ex)
                 {
-                    MessageBox.Show("No Management User Template is selected.", "Template Information", MessageBoxButtons.OK, MessageBoxIcon.Information);
+                    log.Info("Error while getting management user template. " + ex.Message);
+                    log.Error(ex.StackTrace);
+                    MessageBox.Show(ex.ToString(), "Exception", MessageBoxButtons.OK, MessageBoxIcon.Error);
                 }
             }
             else if (HTTPWebCallApplication.Properties.Settings.Default.omnivista == "ovcirrus10")
             {
-                if (cellValue != "")
+                try
                 {
-                    string apisuffix = "api/organizations/" + CBorganizations.SelectedValue.ToString() + "/lan-configuration/mgmt-user-templates/" + cellValue;
-                    var result = await HTTPGETAsync(txtUrl.Text, apisuffix, txtAccessToken.Text);
-                    LastResult(txtUrl.Text, apisuffix, result.result, result.code.ToString());
-                    dynamic JSONObject = Newtonsoft.Json.Linq.JToken.Parse(result.result);
-                    dynamic objresponse = JSONObject.data; // extract json from response part
-                    managementuserovng ManagementUserWindow = new managementuserovng();
-                    ManagementUserWindow.mgtusertemplate_data = objresponse;
-                    ManagementUserWindow.url = txtUrl.Text;
-                    ManagementUserWindow.token = txtAccessToken.Text;
-                    ManagementUserWindow.organizationid = CBorganizations.SelectedValue.ToString();
-                    ManagementUserWindow.purpose = "EDIT";
-                    ManagementUserWindow.ShowDialog();
-                    GetManagementUsers();
+                    if (cellValue != "")
+                    {
+                        string apisuffix = "api/organizations/" + CBorganizations.SelectedValue.ToString() + "/lan-configuration/mgmt-user-templates/" + cellValue;
+                        var result = await HTTPGETAsync(txtUrl.Text, apisuffix, txtAccessToken.Text);
+                        LastResult(txtUrl.Text, apisuffix, result.result, result.code.ToString());
+                        dynamic JSONObject = Newtonsoft.Json.Linq.JToken.Parse(result.result);
+                        dynamic objresponse = JSONObject.data; // extract json from response part
+                        managementuserovng ManagementUserWindow = new managementuserovng();
+                        ManagementUserWindow.mgtusertemplate_data = objresponse;
+                        ManagementUserWindow.url = txtUrl.Text;
+                        ManagementUserWindow.token = txtAccessToken.Text;
+                        ManagementUserWindow.organizationid = CBorganizations.SelectedValue.ToString();
+                        ManagementUserWindow.purpose = "EDIT";
+                        ManagementUserWindow.ShowDialog();
+                        GetManagementUsers();
+                    }
+                    else
+                    {
+                        MessageBox.Show("No Management User Template is selected.", "Template Information", MessageBoxButtons.OK, MessageBoxIcon.Information);
+                    }
                 }
-                else
+                catch (Exception ex)
                 {
-                    MessageBox.Show("No Management User Template is selected.", "Template Information", MessageBoxButtons.OK, MessageBoxIcon.Information);
+                    log.Info("Error while getting management user template. " + ex.Message);
+                    log.Error(ex.StackTrace);
+                    MessageBox.Show(ex.ToString(), "Exception", MessageBoxButtons.OK, MessageBoxIcon.Error);
                 }
             }
         }
 
         private void btnManagementUserEdit_Click(object sender, EventArgs e)
         {
+            if (DGVManagementUser.SelectedCells.Count == 0)
+            {
+                MessageBox.Show("No Management User Template is selected.", "Template Information", MessageBoxButtons.OK, MessageBoxIcon.Information);
+                return;
+            }
             if (HTTPWebCallApplication.Properties.Settings.Default.omnivista == "ovcirrus4")
             {
                 int intindex = DGVManagementUser.SelectedCells[0].RowIndex;
@@ -284,7 +316,7 @@ namespace HTTPWebCallApplication
                 log.Info("LOGOUT!");
                 toolStripStatusLabel.Text = "Logging out...";
                 string apisuffix = "api/user/signout";
-                string bodypayload = "{\"email\": \"" + txtUsername.Text + "\"}";
+                string bodypayload = "{\"email\": " + JsonConvert.ToString(txtUsername.Text) + "}";
                 var result = await HTTPPOSTAsync(txtUrl.Text, apisuffix, bodypayload, txtAccessToken.Text);
                 LastResult(txtUrl.Text, apisuffix, result.result, result.code.ToString());
                 if (result.code.ToString() == "OK")

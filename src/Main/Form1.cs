@@ -36,7 +36,7 @@ namespace HTTPWebCallApplication
                 if (HTTPWebCallApplication.Properties.Settings.Default.omnivista == "ovcirrus4")
                 {
                     apisuffix = "api/login";
-                    bodypayload = "{\"userName\": \"" + txtUsername.Text + "\", \"password\": \"" + txtPassword.Text + "\", \"support\": false}";
+                    bodypayload = "{\"userName\": " + JsonConvert.ToString(txtUsername.Text) + ", \"password\": " + JsonConvert.ToString(txtPassword.Text) + ", \"support\": false}";
 
                     HTTPResults result = await HTTPPOSTAsync(txtUrl.Text, apisuffix, bodypayload, txtAccessToken.Text);
                     LastResult(txtUrl.Text, apisuffix, result.result, result.code.ToString());
@@ -64,7 +64,7 @@ namespace HTTPWebCallApplication
                 else if (HTTPWebCallApplication.Properties.Settings.Default.omnivista == "ov2500")
                 {
                     apisuffix = "api/login";
-                    bodypayload = "{\"userName\": \"" + txtUsername.Text + "\", \"password\": \"" + txtPassword.Text + "\", \"support\": false}";
+                    bodypayload = "{\"userName\": " + JsonConvert.ToString(txtUsername.Text) + ", \"password\": " + JsonConvert.ToString(txtPassword.Text) + ", \"support\": false}";
 
                     HTTPResults result = await HTTPPOSTAsync(txtUrl.Text, apisuffix, bodypayload, txtAccessToken.Text);
                     LastResult(txtUrl.Text, apisuffix, result.result, result.code.ToString());
@@ -99,7 +99,7 @@ namespace HTTPWebCallApplication
                 {
                     Boolean LoginAuthorized = false;
                     apisuffix = "api/user/signin";
-                    bodypayload = "{\"email\": \"" + txtUsername.Text + "\", \"password\": \"" + txtPassword.Text + "\"}";
+                    bodypayload = "{\"email\": " + JsonConvert.ToString(txtUsername.Text) + ", \"password\": " + JsonConvert.ToString(txtPassword.Text) + "}";
 
                     HTTPResults result = await HTTPPOSTAsync(txtUrl.Text, apisuffix, bodypayload, txtAccessToken.Text);
                     LastResult(txtUrl.Text, apisuffix, result.result, result.code.ToString());
@@ -119,6 +119,7 @@ namespace HTTPWebCallApplication
                                 // Two-Factory Authorization is enabled. Needs to enter MFA token.
                                 mfatoken mftform = new mfatoken();
                                 mftform.ShowDialog();
+                                mftform.Dispose();
 
                                 apisuffix = "api/user/signin/googleAuthenticator/verify";
                                 bodypayload = "{\"id\": \"" + objresponse.userId + "\", \"token\": \"" + mfa_token + "\"}";

@@ -5,6 +5,7 @@ using System.Collections.Generic;
 using System.IO;
 using System.Linq;
 using System.Windows.Forms;
+using Newtonsoft.Json;
 using Newtonsoft.Json.Linq;
 
 namespace HTTPWebCallApplication
@@ -34,7 +35,7 @@ namespace HTTPWebCallApplication
 
                 VMprogressBar_Import.Value = 0;
                 VMprogressBar_Import.Minimum = 0;
-                VMprogressBar_Import.Maximum = maxlines - 1;
+                VMprogressBar_Import.Maximum = Math.Max(maxlines - 1, 0);
                 VMprogressBar_Import.Step = 1;
 
                 List<string> fields = new List<string>();
@@ -67,15 +68,15 @@ namespace HTTPWebCallApplication
                                 {
                                     if (l <= 1)
                                     {
-                                        httppayload = httppayload + "\"" + fields[l] + "\": \"" + line[l] + "\", ";
+                                        httppayload = httppayload + JsonConvert.ToString(fields[l]) + ": " + JsonConvert.ToString(line[l]) + ", ";
                                     }
                                     else if (l == 2)
                                     {
-                                        httppayload = httppayload + "\"valueMapping\": { \"" + fields[l] + "\": \"" + line[l] + "\", ";
+                                        httppayload = httppayload + "\"valueMapping\": { " + JsonConvert.ToString(fields[l]) + ": " + JsonConvert.ToString(line[l]) + ", ";
                                     }
                                     else
                                     {
-                                        httppayload = httppayload + "\"" + fields[l] + "\": \"" + line[l] + "\", ";
+                                        httppayload = httppayload + JsonConvert.ToString(fields[l]) + ": " + JsonConvert.ToString(line[l]) + ", ";
                                     }                                    
                                 }
                             }
@@ -87,10 +88,19 @@ namespace HTTPWebCallApplication
                                 var result = await HTTPPOSTAsync(txtUrl.Text, "api/provisioning/valuemapping", httppayload, txtAccessToken.Text);
 
                                 HTTPResultMessage result_message = new HTTPResultMessage();
-                                dynamic JSONObject = JValue.Parse(result.result);
-                                result_message.code = JSONObject.statusCode;
-                                result_message.status = JSONObject.response.translated.statusTranslated;
-                                result_message.response = JSONObject.response.translated.messageTranslated;
+                                try
+                                {
+                                    dynamic JSONObject = JValue.Parse(result.result);
+                                    result_message.code = JSONObject.statusCode;
+                                    result_message.status = JSONObject.response.translated.statusTranslated;
+                                    result_message.response = JSONObject.response.translated.messageTranslated;
+                                }
+                                catch (Exception ex)
+                                {
+                                    log.Info("Error while importing value mappings. " + ex.Message);
+                                    result_message.status = "FAILED code: " + result.code.ToString();
+                                    result_message.response = result.result ?? result.errorMessage;
+                                }
                                 
                
                                 if (result_message.status == "SUCCESS")
@@ -103,7 +113,6 @@ namespace HTTPWebCallApplication
                                 }
    
                                     File.AppendAllText(outputresultfile, line[1] + ": " + result_message.status + " | " + result_message.response?.ToString() + "\r\n");
-                                VMprogressBar_Import.PerformStep();
                             }
                             else
                             {
@@ -140,7 +149,7 @@ namespace HTTPWebCallApplication
 
                 VMprogressBar_Import.Value = 0;
                 VMprogressBar_Import.Minimum = 0;
-                VMprogressBar_Import.Maximum = maxlines - 1;
+                VMprogressBar_Import.Maximum = Math.Max(maxlines - 1, 0);
                 VMprogressBar_Import.Step = 1;
 
                 List<string> fields = new List<string>();
@@ -173,15 +182,15 @@ namespace HTTPWebCallApplication
                                 {
                                     if (l <= 1)
                                     {
-                                        httppayload = httppayload + "\"" + fields[l] + "\": \"" + line[l] + "\", ";
+                                        httppayload = httppayload + JsonConvert.ToString(fields[l]) + ": " + JsonConvert.ToString(line[l]) + ", ";
                                     }
                                     else if (l == 2)
                                     {
-                                        httppayload = httppayload + "\"valueMapping\": { \"" + fields[l] + "\": \"" + line[l] + "\", ";
+                                        httppayload = httppayload + "\"valueMapping\": { " + JsonConvert.ToString(fields[l]) + ": " + JsonConvert.ToString(line[l]) + ", ";
                                     }
                                     else
                                     {
-                                        httppayload = httppayload + "\"" + fields[l] + "\": \"" + line[l] + "\", ";
+                                        httppayload = httppayload + JsonConvert.ToString(fields[l]) + ": " + JsonConvert.ToString(line[l]) + ", ";
                                     }
                                 }
                             }
@@ -193,10 +202,19 @@ namespace HTTPWebCallApplication
                                 var result = await HTTPPOSTAsync(txtUrl.Text, "api/provisioning/valuemapping", httppayload, txtAccessToken.Text);
 
                                 HTTPResultMessage result_message = new HTTPResultMessage();
-                                dynamic JSONObject = JValue.Parse(result.result);
-                                result_message.code = JSONObject.statusCode;
-                                result_message.status = JSONObject.response.translated.statusTranslated;
-                                result_message.response = JSONObject.response.translated.messageTranslated;
+                                try
+                                {
+                                    dynamic JSONObject = JValue.Parse(result.result);
+                                    result_message.code = JSONObject.statusCode;
+                                    result_message.status = JSONObject.response.translated.statusTranslated;
+                                    result_message.response = JSONObject.response.translated.messageTranslated;
+                                }
+                                catch (Exception ex)
+                                {
+                                    log.Info("Error while importing value mappings. " + ex.Message);
+                                    result_message.status = "FAILED code: " + result.code.ToString();
+                                    result_message.response = result.result ?? result.errorMessage;
+                                }
 
 
                                 if (result_message.status == "SUCCESS")
@@ -209,7 +227,6 @@ namespace HTTPWebCallApplication
                                 }
 
                                 File.AppendAllText(outputresultfile, line[1] + ": " + result_message.status + " | " + result_message.response?.ToString() + "\r\n");
-                                VMprogressBar_Import.PerformStep();
                             }
                             else
                             {
@@ -246,7 +263,7 @@ namespace HTTPWebCallApplication
 
                 VMprogressBar_Import.Value = 0;
                 VMprogressBar_Import.Minimum = 0;
-                VMprogressBar_Import.Maximum = maxlines - 1;
+                VMprogressBar_Import.Maximum = Math.Max(maxlines - 1, 0);
                 VMprogressBar_Import.Step = 1;
 
                 List<string> fields = new List<string>();
@@ -279,15 +296,15 @@ namespace HTTPWebCallApplication
                                 {
                                     if (l <= 0)
                                     {
-                                        httppayload = httppayload + "\"name\":\"" + line[l] + "\",";                                                                                
+                                        httppayload = httppayload + "\"name\":" + JsonConvert.ToString(line[l]) + ",";                                                                                
                                     }
                                     else if (l == 1)
                                     {
-                                        httppayload = httppayload + "\"provisioningTemplateName\": \"" + line[l] + "\", \"params\": {  ";
+                                        httppayload = httppayload + "\"provisioningTemplateName\": " + JsonConvert.ToString(line[l]) + ", \"params\": {  ";
                                     }
                                     else
                                     {
-                                        httppayload = httppayload + "\"" + fields[l] + "\": \"" + line[l] + "\", ";
+                                        httppayload = httppayload + JsonConvert.ToString(fields[l]) + ": " + JsonConvert.ToString(line[l]) + ", ";
                                     }
                                 }
                             }
@@ -302,63 +319,70 @@ namespace HTTPWebCallApplication
                                 var result = await HTTPPOSTAsync(txtUrl.Text, apisuffix, httppayload, txtAccessToken.Text);
 
                                 HTTPResultMessage result_message = new HTTPResultMessage();
-                                dynamic JSONObject = JValue.Parse(result.result);
-                                var objresponse = JSONObject;
-
-                                if (objresponse.status == "200")
+                                try
                                 {
+                                    dynamic JSONObject = JValue.Parse(result.result);
+                                    var objresponse = JSONObject;
+
+                                    if (objresponse.status == "200")
+                                    {
    
-                                File.AppendAllText(outputresultfile, line[0]  + ": SUCCESS code: " + objresponse.status + " | " + objresponse.message + "\r\n");
-                                    import_success = import_success + 1;
-                                }
-                                else if (objresponse.status == "201")
-                                {
+                                    File.AppendAllText(outputresultfile, line[0]  + ": SUCCESS code: " + objresponse.status + " | " + objresponse.message + "\r\n");
+                                        import_success = import_success + 1;
+                                    }
+                                    else if (objresponse.status == "201")
+                                    {
 
-                                    File.AppendAllText(outputresultfile, line[0] + ": SUCCESS code: " + objresponse.status + " | " + objresponse.message + "\r\n");
-                                    import_success = import_success + 1;
+                                        File.AppendAllText(outputresultfile, line[0] + ": SUCCESS code: " + objresponse.status + " | " + objresponse.message + "\r\n");
+                                        import_success = import_success + 1;
+                                    }
+                                    else if (objresponse.errorCode == "400")
+                                    {
+                                        File.AppendAllText(outputresultfile, line[0] + ": FAILED code: " + objresponse.errorCode + " | " + objresponse.errors[0].errorMsg + "\r\n");
+                                        import_failure = import_failure + 1;
+                                    }
+                                    else if (objresponse.errorCode == "401")
+                                    {
+                                        File.AppendAllText(outputresultfile, line[0] + ": FAILED code: " + objresponse.errorCode + " | " + objresponse.errorDetails + "\r\n");
+                                        import_failure = import_failure + 1;
+                                    }
+                                    else if (objresponse.errorCode == "403")
+                                    {
+                                        File.AppendAllText(outputresultfile, line[0] + ": FAILED code: " + objresponse.errorCode + " | " + objresponse.errorDetails + "\r\n");
+                                        import_failure = import_failure + 1;
+                                    }
+                                    else if (objresponse.errorCode == "404")
+                                    {
+                                        File.AppendAllText(outputresultfile, line[0] + ": FAILED code: " + objresponse.errorCode + " | " + objresponse.errorDetails + "\r\n");
+                                        import_failure = import_failure + 1;
+                                    }
+                                    else if (objresponse.errorCode == "406")
+                                    {
+                                        File.AppendAllText(outputresultfile, line[0] + ": FAILED code: " + objresponse.errorCode + " | " + objresponse.errors[0].errorMsg + "\r\n");
+                                        import_failure = import_failure + 1;
+                                    }
+                                    else if (objresponse.errorCode == "409")
+                                    {
+                                        File.AppendAllText(outputresultfile, line[0] + ": FAILED code: " + objresponse.errorCode + " | " + objresponse.errorDetails + "\r\n");
+                                        import_failure = import_failure + 1;
+                                    }
+                                    else if (objresponse.errorCode == "500")
+                                    {
+                                        File.AppendAllText(outputresultfile, line[0] + ": FAILED code: " + objresponse.errorCode + " | " + objresponse.errorDetails + "\r\n");
+                                        import_failure = import_failure + 1;
+                                    }
+                                    else
+                                    {
+                                        File.AppendAllText(outputresultfile, line[0] + ": FAILED code: " + objresponse.errorCode + " | " + objresponse.errors?[0]?.errorMsg + "\r\n");
+                                        import_failure = import_failure + 1;
+                                    }
                                 }
-                                else if (objresponse.errorCode == "400")
+                                catch (Exception ex)
                                 {
-                                    File.AppendAllText(outputresultfile, line[0] + ": FAILED code: " + objresponse.errorCode + " | " + objresponse.errors[0].errorMsg + "\r\n");
+                                    log.Info("Error while importing value mappings. " + ex.Message);
+                                    File.AppendAllText(outputresultfile, line[0] + ": FAILED code: " + result.code.ToString() + " | " + (result.result ?? result.errorMessage) + "\r\n");
                                     import_failure = import_failure + 1;
                                 }
-                                else if (objresponse.errorCode == "401")
-                                {
-                                    File.AppendAllText(outputresultfile, line[0] + ": FAILED code: " + objresponse.errorCode + " | " + objresponse.errorDetails + "\r\n");
-                                    import_failure = import_failure + 1;
-                                }
-                                else if (objresponse.errorCode == "403")
-                                {
-                                    File.AppendAllText(outputresultfile, line[0] + ": FAILED code: " + objresponse.errorCode + " | " + objresponse.errorDetails + "\r\n");
-                                    import_failure = import_failure + 1;
-                                }
-                                else if (objresponse.errorCode == "404")
-                                {
-                                    File.AppendAllText(outputresultfile, line[0] + ": FAILED code: " + objresponse.errorCode + " | " + objresponse.errorDetails + "\r\n");
-                                    import_failure = import_failure + 1;
-                                }
-                                else if (objresponse.errorCode == "406")
-                                {
-                                    File.AppendAllText(outputresultfile, line[0] + ": FAILED code: " + objresponse.errorCode + " | " + objresponse.errors[0].errorMsg + "\r\n");
-                                    import_failure = import_failure + 1;
-                                }
-                                else if (objresponse.errorCode == "409")
-                                {
-                                    File.AppendAllText(outputresultfile, line[0] + ": FAILED code: " + objresponse.errorCode + " | " + objresponse.errorDetails + "\r\n");
-                                    import_failure = import_failure + 1;
-                                }
-                                else if (objresponse.errorCode == "500")
-                                {
-                                    File.AppendAllText(outputresultfile, line[0] + ": FAILED code: " + objresponse.errorCode + " | " + objresponse.errorDetails + "\r\n");
-                                    import_failure = import_failure + 1;
-                                }
-                                else
-                                {
-                                    File.AppendAllText(outputresultfile, line[0] + ": FAILED code: " + objresponse.errorCode + " | " + objresponse.errors[0].errorMsg + "\r\n");
-                                    import_failure = import_failure + 1;
-                                }
-
-                                VMprogressBar_Import.PerformStep();
                             }
                             else
                             {

@@ -43,15 +43,15 @@ namespace HTTPWebCallApplication
                     {
                         if (cell.ColumnIndex <= 1)
                         {
-                            httppayload += "\"" + cell.OwningColumn.Name + "\": \"" + cell.Value?.ToString() + "\", ";
+                            httppayload += JsonConvert.ToString(cell.OwningColumn.Name) + ": " + JsonConvert.ToString(cell.Value?.ToString()) + ", ";
                         }
                         else if (cell.ColumnIndex == 2)
                         {
-                            httppayload += "\"valueMapping\": { \"" + cell.OwningColumn.Name + "\": \"" + cell.Value?.ToString() + "\", ";
+                            httppayload += "\"valueMapping\": { " + JsonConvert.ToString(cell.OwningColumn.Name) + ": " + JsonConvert.ToString(cell.Value?.ToString()) + ", ";
                         }
                         else
                         {
-                            httppayload += "\"" + cell.OwningColumn.Name + "\": \"" + cell.Value?.ToString() + "\", ";
+                            httppayload += JsonConvert.ToString(cell.OwningColumn.Name) + ": " + JsonConvert.ToString(cell.Value?.ToString()) + ", ";
                         }
                     }
                     httppayload += "} }";
@@ -106,15 +106,15 @@ namespace HTTPWebCallApplication
                     {
                         if (cell.ColumnIndex <= 1)
                         {
-                            httppayload += "\"" + cell.OwningColumn.Name + "\": \"" + cell.Value?.ToString() + "\", ";
+                            httppayload += JsonConvert.ToString(cell.OwningColumn.Name) + ": " + JsonConvert.ToString(cell.Value?.ToString()) + ", ";
                         }
                         else if (cell.ColumnIndex == 2)
                         {
-                            httppayload += "\"valueMapping\": { \"" + cell.OwningColumn.Name + "\": \"" + cell.Value?.ToString() + "\", ";
+                            httppayload += "\"valueMapping\": { " + JsonConvert.ToString(cell.OwningColumn.Name) + ": " + JsonConvert.ToString(cell.Value?.ToString()) + ", ";
                         }
                         else
                         {
-                            httppayload += "\"" + cell.OwningColumn.Name + "\": \"" + cell.Value?.ToString() + "\", ";
+                            httppayload += JsonConvert.ToString(cell.OwningColumn.Name) + ": " + JsonConvert.ToString(cell.Value?.ToString()) + ", ";
                         }
                     }
                     httppayload += "} }";
@@ -170,21 +170,21 @@ namespace HTTPWebCallApplication
                     {
                         if (cell.ColumnIndex == 0)
                         {
-                            templatename = cell.Value.ToString();
+                            templatename = Convert.ToString(cell.Value);
                         }
                         else if (cell.ColumnIndex == 2)
                         {
-                            httppayload += "\"" + cell.OwningColumn.Name + "\": \"" + cell.Value?.ToString() + "\", ";
+                            httppayload += JsonConvert.ToString(cell.OwningColumn.Name) + ": " + JsonConvert.ToString(cell.Value?.ToString()) + ", ";
                         }
                         else
                         {
-                            httppayload += "\"" + cell.OwningColumn.Name + "\": \"" + cell.Value?.ToString() + "\", ";
+                            httppayload += JsonConvert.ToString(cell.OwningColumn.Name) + ": " + JsonConvert.ToString(cell.Value?.ToString()) + ", ";
                         }
                     }
                     httppayload += "} },\"meta\":{}}";
                     httppayload = httppayload.Replace(", }", "}");
 
-                    var apisuffix = "api/organizations/" + CBorganizations.SelectedValue.ToString() + "/lan-configuration/value-mappings/" + templatename;
+                    var apisuffix = "api/organizations/" + CBorganizations.SelectedValue?.ToString() + "/lan-configuration/value-mappings/" + Uri.EscapeDataString(templatename);
 
                     try
                     {

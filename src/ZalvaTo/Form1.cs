@@ -258,10 +258,11 @@ namespace HTTPWebCallApplication
             }
 
             e.Graphics.FillRectangle(_backgroundBrush, _tabBounds);
-            e.Graphics.DrawString(_tabPage.Text, e.Font, _textBrush, _tabBounds, new StringFormat(_sf));
+            e.Graphics.DrawString(_tabPage.Text, e.Font, _textBrush, _tabBounds, _sf);
             e.Graphics.ResetTransform();
             _backgroundBrush.Dispose();
             _textBrush.Dispose();
+            _sf.Dispose();
         }
     }
 }

@@ -194,7 +194,7 @@ namespace HTTPWebCallApplication.Tests
         });
 
         [Fact]
-        public void Save_rule_with_the_server_gone_shows_the_error_and_keeps_the_dialog() => App.Run(async app =>
+        public void Rule_dialog_with_the_server_gone_shows_the_error_and_stays_open() => App.Run(async app =>
         {
             await app.Ready("ov2500");
             Form dialog = null;
@@ -209,6 +209,9 @@ namespace HTTPWebCallApplication.Tests
             app.Click("btnEditDevice");
             await app.Message("Error: System.");
             Assert.True(dialog.Visible);
+            app.Messages.Clear();
+            App.Choose(App.Get<ComboBox>(dialog, "cbSwitchTemplate"), "Core");
+            await app.Message("Error: System.");
             dialog.Close();
         });
 

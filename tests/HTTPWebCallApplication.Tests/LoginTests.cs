@@ -70,6 +70,16 @@ namespace HTTPWebCallApplication.Tests
             Assert.False(app.Get<Button>("btnGetInventory").Enabled);
         });
 
+        [Theory]
+        [InlineData("ov2500", "lab", "sw\"itch\\1")]
+        [InlineData("ovcirrus4", "lab", "sw\"itch\\1")]
+        [InlineData("ovcirrus10", "lab@example.com", "ci\"rrus\\1")]
+        public void Logs_in_with_a_password_that_holds_quotes_and_backslashes(string flavour, string user, string password) => App.Run(async app =>
+        {
+            await app.Login(flavour, user, password);
+            Assert.True(app.Get<Button>("btnGetInventory").Enabled);
+        });
+
         [Fact]
         public void A_url_without_its_final_slash_is_invalid() => App.Run(async app =>
         {

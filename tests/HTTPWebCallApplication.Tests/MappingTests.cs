@@ -88,6 +88,29 @@ namespace HTTPWebCallApplication.Tests
             await app.Until(() => app.Get<DataGridView>("DGVManagementUser").Rows.Count == 0, "the template to go");
         });
 
+        // Edit and Delete ask for a chosen template, and show a request that the gone server failed
+        [Theory]
+        [InlineData("ov2500", "Template not deleted: Something went wrong.")]
+        [InlineData("ovcirrus10", "Exception: System.")]
+        public void Management_user_edit_and_delete_ask_for_a_template_and_show_a_gone_server(string flavour, string deleteError) => App.Run(async app =>
+        {
+            await app.Ready(flavour);
+            app.Select("TPManagementUser");
+            app.Get<DataGridView>("DGVManagementUser").ClearSelection();
+            app.Click("btnManagementUserEdit");
+            await app.Message("Template Information: No Management User Template is selected.");
+            app.Click("btnDeleteManagementUser");
+            await app.Message("Delete Management User Template: No Management User Template is selected.");
+            app.Stub.Dispose();
+            app.SelectRow("DGVManagementUser", "Name", "admins");
+            app.Click("btnManagementUserEdit");
+            await app.Message("Exception: System.");
+            await app.Idle();
+            app.Messages.Clear();
+            app.Click("btnDeleteManagementUser");
+            await app.Message(deleteError);
+        });
+
         private static async Task<DataGridView> ValueMappings(App app, string template)
         {
             app.Select("TPValueMappings");
@@ -129,10 +152,52 @@ namespace HTTPWebCallApplication.Tests
             await app.Ready(flavour);
             DataGridView grid = await ValueMappings(app, "Access");
             grid.Rows[0].Cells["ip"].Value = "10.0.0.99";
+            grid.Rows[0].Cells["hostname"].Value = "lab \"A\" \\ 1";
             app.Click("btnValueMappingSave");
             await app.Message("Save: Save completed. \nSuccess: 1 | Failure: 0");
             grid = await ValueMappings(app, "Access");
             Assert.Equal("10.0.0.99", grid.Rows[0].Cells["ip"].Value);
+            Assert.Equal("lab \"A\" \\ 1", grid.Rows[0].Cells["hostname"].Value);
+        });
+
+        // The new value mapping dialog, the list, Delete and Import with the server gone: each says what went wrong
+        [Theory]
+        [InlineData("ov2500", "name,templateName,hostname,ip\naccess-2,Access,access-2,10.0.0.12\n")]
+        [InlineData("ovcirrus10", "name,provisioningTemplateName,hostname,ip\naccess-2,Access,access-2,10.0.0.12\n")]
+        public void Value_mapping_jobs_with_the_server_gone_show_the_error(string flavour, string csv) => App.Run(async app =>
+        {
+            await app.Ready(flavour);
+            DataGridView grid = await ValueMappings(app, "Access");
+            Form dialog = null;
+            app.OnDialog("valuemapping", async form =>
+            {
+                await app.Until(() => App.Controls(form).Any(c => c.Name == "txt_ip"), "the variables' boxes");
+                dialog = form;
+            });
+            app.Click("btnValueMappingNew");
+            await app.Until(() => dialog != null, "the new value mapping dialog");
+            app.Stub.Dispose();
+            App.Choose(App.Get<ComboBox>(dialog, "CBValueMappingTemplateName"), "Distribution");
+            await app.Message(": System.");
+            app.Messages.Clear();
+            App.Get<TextBox>(dialog, "txtValueMappingName").Text = "access-3";
+            App.Click(App.Get<Button>(dialog, "btnSave"));
+            await app.Message(": System.");
+            Assert.True(dialog.Visible);
+            dialog.Close();
+            await app.Message("Exception: System.");
+            await app.Idle();
+            grid.CurrentCell = grid.Rows[0].Cells["name"];
+            app.Messages.Clear();
+            app.Click("btnValueMappingDelete");
+            await app.Message("Exception: System.");
+            await app.Idle();
+            string file = Path.Combine(Path.GetTempPath(), "valuemappings-gone-" + flavour + ".csv");
+            File.WriteAllText(file, csv);
+            app.OpenFile(file);
+            app.Click("btnValueMappingImport");
+            await app.Message("Import: Import finished");
+            Assert.Contains("Success: 0 | Failure: 1", File.ReadAllText(app.Main.LogFolder + "\\ValueMapping_last_import_result.txt"));
         });
 
         [Theory]

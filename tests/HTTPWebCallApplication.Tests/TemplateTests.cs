@@ -62,9 +62,13 @@ namespace HTTPWebCallApplication.Tests
         [InlineData("ov2500", "Template deleted: Result code: OK")]
         [InlineData("ovcirrus4", "Template deleted: Result code: OK")]
         [InlineData("ovcirrus10", "Response: Result code: 200")]
-        public void Deletes_the_chosen_switch_template(string flavour, string message) => App.Run(async app =>
+        public void Deletes_the_chosen_switch_template_and_asks_for_one(string flavour, string message) => App.Run(async app =>
         {
             await app.Ready(flavour);
+            app.Select("TPSwitchTemplates");
+            app.Get<DataGridView>("DGVSwitchTemplates").ClearSelection();
+            app.Click("btnDeleteTemplate");
+            await app.Message("Delete Switch Template: No Switch Template is selected.");
             app.SelectRow("DGVSwitchTemplates", "Name", "Plain");
             app.Click("btnDeleteTemplate");
             await app.Message("Delete Switch Template: Are you sure to delete the template Plain");
@@ -73,8 +77,8 @@ namespace HTTPWebCallApplication.Tests
         });
 
         [Theory]
-        [InlineData("ov2500", "[{\"Name\": \"Edge\", \"commandString\": \"system name $hostname\\nvlan 10\"}, {\"Name\": \"Access\", \"commandString\": \"vlan 20\"}]")]
-        [InlineData("ovcirrus10", "[{\"Name\": \"Edge\", \"details\": \"system name $hostname\\nvlan 10\"}, {\"Name\": \"Access\", \"details\": \"vlan 20\"}]")]
+        [InlineData("ov2500", "[{\"Name\": \"Edge\", \"commandString\": \"system contact \\\"ops\\\\lab\\\"\\nvlan 10\"}, {\"Name\": \"Access\", \"commandString\": \"vlan 20\"}]")]
+        [InlineData("ovcirrus10", "[{\"Name\": \"Edge\", \"details\": \"system contact \\\"ops\\\\lab\\\"\\nvlan 10\"}, {\"Name\": \"Access\", \"details\": \"vlan 20\"}]")]
         public void Imports_switch_templates_from_a_json_file(string flavour, string json) => App.Run(async app =>
         {
             await app.Ready(flavour);
@@ -86,6 +90,42 @@ namespace HTTPWebCallApplication.Tests
             Assert.Contains("Success: 1 | Failure: 1", app.Get<RichTextBox>("rtxtSwitchTemplates").Text);
             Assert.Contains("Success: 1 | Failure: 1", File.ReadAllText(app.Main.LogFolder + "\\SwitchTemplates_last_import_result.txt"));
             await app.Until(() => Names(app.Get<DataGridView>("DGVSwitchTemplates")).Contains("Edge"), "the imported template");
+            DataGridViewRow edge = app.Get<DataGridView>("DGVSwitchTemplates").Rows.Cast<DataGridViewRow>().Single(r => (string)r.Cells["Name"].Value == "Edge");
+            Assert.Equal("system contact \"ops\\lab\"\nvlan 10", edge.Cells[1].Value);
+        });
+
+        // Import, Delete and a new template with the server gone: each says what went wrong, and the program goes on
+        [Theory]
+        [InlineData("ov2500", "[{\"Name\": \"Edge\", \"commandString\": \"vlan 10\"}]", "Template not deleted: Something went wrong.")]
+        [InlineData("ovcirrus10", "[{\"Name\": \"Edge\", \"details\": \"vlan 10\"}]", "Exception: System.")]
+        public void Template_jobs_with_the_server_gone_show_the_error(string flavour, string json, string deleteError) => App.Run(async app =>
+        {
+            await app.Ready(flavour);
+            app.Stub.Dispose();
+            string file = Path.Combine(Path.GetTempPath(), "templates-gone-" + flavour + ".json");
+            File.WriteAllText(file, json);
+            app.OpenFile(file);
+            app.Click("btnSwitchTemplateImport");
+            await app.Message("Import: Import finished");
+            Assert.Contains("Success: 0 | Failure: 1", app.Get<RichTextBox>("rtxtSwitchTemplates").Text);
+            await app.Message("Exception: System.");
+            await app.Idle();
+            app.SelectRow("DGVSwitchTemplates", "Name", "Plain");
+            app.Messages.Clear();
+            app.Click("btnDeleteTemplate");
+            await app.Message(deleteError);
+            await app.Idle();
+            Form dialog = null;
+            app.OnDialog("Templates", form =>
+            {
+                dialog = form;
+                App.Get<TextBox>(form, "txtTemplateName").Text = "Edge";
+                App.Click(App.Get<Button>(form, "btnSave"));
+            });
+            app.Click("btnCreateSwitchTemplate");
+            await app.Message("Error: System.");
+            Assert.True(dialog.Visible);
+            dialog.Close();
         });
 
         [Theory]

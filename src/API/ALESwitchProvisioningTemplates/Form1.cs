@@ -12,6 +12,11 @@ namespace HTTPWebCallApplication
     {
         private async void btnDeleteManagementUser_Click(object sender, EventArgs e)
         {
+            if (DGVManagementUser.SelectedCells.Count == 0)
+            {
+                MessageBox.Show("No Management User Template is selected.", "Delete Management User Template", MessageBoxButtons.OK, MessageBoxIcon.Information);
+                return;
+            }
             // OmniVista 4
             if (Settings.Default.omnivista == "ovcirrus4")
             {
@@ -26,7 +31,7 @@ namespace HTTPWebCallApplication
                 if (resultMB == DialogResult.Yes)
                 {
                     string APISUFFIX = "api/provisioning/mgmtuserstemplate";
-                    string bodypayload = "[\"" + cellValue + "\"]";
+                    string bodypayload = "[" + JsonConvert.ToString(cellValue) + "]";
 
                     HTTPResults result = await HTTPDELETEAsync(txtUrl.Text, APISUFFIX, bodypayload, txtAccessToken.Text);
                     string resultcode = result.code.ToString();
@@ -58,7 +63,7 @@ namespace HTTPWebCallApplication
                 if (resultMB == DialogResult.Yes)
                 {
                     string APISUFFIX = "api/provisioning/mgmtuserstemplate";
-                    string bodypayload = "[\"" + cellValue + "\"]";
+                    string bodypayload = "[" + JsonConvert.ToString(cellValue) + "]";
 
                     HTTPResults result = await HTTPDELETEAsync(txtUrl.Text, APISUFFIX, bodypayload, txtAccessToken.Text);
                     string resultcode = result.code.ToString();
@@ -90,51 +95,60 @@ namespace HTTPWebCallApplication
                 if (resultMB == DialogResult.Yes)
                 {
                     string APISUFFIX = "api/organizations/" + CBorganizations.SelectedValue.ToString() + "/lan-configuration/mgmt-user-templates/" ;
-                    string bodypayload = "{\"names\": [\"" + cellValue + "\"]}";
+                    string bodypayload = "{\"names\": [" + JsonConvert.ToString(cellValue) + "]}";
                                
                     HTTPResults result = await HTTPDELETEAsync(txtUrl.Text,APISUFFIX, bodypayload, txtAccessToken.Text);
                     string resultcode = result.code.ToString();
                     LastResult(txtUrl.Text, APISUFFIX, result.result, resultcode);
    
-                    JToken JSONObject = JToken.Parse(result.result);
-                    dynamic objresponse = JSONObject;
-                    if (objresponse.status == "200")
+                    try
                     {
-                        MessageBox.Show("Result code: " + objresponse.status + "\r\nStatus: " + objresponse.message,"Response", MessageBoxButtons.OK, MessageBoxIcon.Information);
-                        GetManagementUsers();
+                        JToken JSONObject = JToken.Parse(result.result);
+                        dynamic objresponse = JSONObject;
+                        if (objresponse.status == "200")
+                        {
+                            MessageBox.Show("Result code: " + objresponse.status + "\r\nStatus: " + objresponse.message,"Response", MessageBoxButtons.OK, MessageBoxIcon.Information);
+                            GetManagementUsers();
+                        }
+                        else if (objresponse.status == "207")
+                        {
+                            MessageBox.Show("Result code: " + objresponse.status + "\r\nStatus: " + objresponse.message, "Response", MessageBoxButtons.OK, MessageBoxIcon.Information);
+                            GetManagementUsers();
+                        }
+                        else if (objresponse.errorCode == "400")
+                        {
+                            MessageBox.Show("Result code: " + objresponse.errorCode + " | " + objresponse.errors[0].errorMsg, "Response", MessageBoxButtons.OK, MessageBoxIcon.Error);
+                        }
+                        else if (objresponse.errorCode == "401")
+                        {
+                            MessageBox.Show("Result code: " + objresponse.errorCode + " | " + objresponse.errorDetails, "Response", MessageBoxButtons.OK, MessageBoxIcon.Error);
+                        }
+                        else if (objresponse.errorCode == "403")
+                        {
+                            MessageBox.Show("Result code: " + objresponse.errorCode + " | " + objresponse.errorDetails, "Response", MessageBoxButtons.OK, MessageBoxIcon.Error);
+                        }
+                        else if (objresponse.errorCode == "404")
+                        {
+                            MessageBox.Show("Result code: " + objresponse.errorCode + " | " + objresponse.errorDetails, "Response", MessageBoxButtons.OK, MessageBoxIcon.Error);
+                        }
+                        else if (objresponse.errorCode == "406")
+                        {
+                            MessageBox.Show("Result code: " + objresponse.errorCode + " | " + objresponse.errorMsg, "Response", MessageBoxButtons.OK, MessageBoxIcon.Error);
+                        }
+                        else if (objresponse.errorCode == "500")
+                        {
+                            MessageBox.Show("Result code: " + objresponse.errorCode + " | " + objresponse.errorDetails, "Response", MessageBoxButtons.OK, MessageBoxIcon.Error);
+                        }
+                        else
+                        {
+                            MessageBox.Show("Result code: " + objresponse.errorCode + " | " + objresponse.errorMsg, "Response", MessageBoxButtons.OK, MessageBoxIcon.Error);
+                        }
                     }
-                    else if (objresponse.status == "207")
+                    catch (Exception ex)
                     {
-                        MessageBox.Show("Result code: " + objresponse.status + "\r\nStatus: " + objresponse.message, "Response", MessageBoxButtons.OK, MessageBoxIcon.Information);
-                        GetManagementUsers();
-                    }
-                    else if (objresponse.errorCode == "400")
-                    {
-                        MessageBox.Show("Result code: " + objresponse.errorCode + " | " + objresponse.errors[0].errorMsg, "Response", MessageBoxButtons.OK, MessageBoxIcon.Error);
-                    }
-                    else if (objresponse.errorCode == "401")
-                    {
-                        MessageBox.Show("Result code: " + objresponse.errorCode + " | " + objresponse.errorDetails, "Response", MessageBoxButtons.OK, MessageBoxIcon.Error);
-                    }
-                    else if (objresponse.errorCode == "403")
-                    {
-                        MessageBox.Show("Result code: " + objresponse.errorCode + " | " + objresponse.errorDetails, "Response", MessageBoxButtons.OK, MessageBoxIcon.Error);
-                    }
-                    else if (objresponse.errorCode == "404")
-                    {
-                        MessageBox.Show("Result code: " + objresponse.errorCode + " | " + objresponse.errorDetails, "Response", MessageBoxButtons.OK, MessageBoxIcon.Error);
-                    }
-                    else if (objresponse.errorCode == "406")
-                    {
-                        MessageBox.Show("Result code: " + objresponse.errorCode + " | " + objresponse.errorMsg, "Response", MessageBoxButtons.OK, MessageBoxIcon.Error);
-                    }
-                    else if (objresponse.errorCode == "500")
-                    {
-                        MessageBox.Show("Result code: " + objresponse.errorCode + " | " + objresponse.errorDetails, "Response", MessageBoxButtons.OK, MessageBoxIcon.Error);
-                    }
-                    else
-                    {
-                        MessageBox.Show("Result code: " + objresponse.errorCode + " | " + objresponse.errorMsg, "Response", MessageBoxButtons.OK, MessageBoxIcon.Error);
+                        log.Info("Error while deleting management user template. " + ex.Message);
+                        log.Error(ex.StackTrace);
+                        MessageBox.Show(ex.ToString(), "Exception", MessageBoxButtons.OK, MessageBoxIcon.Error);
                     }
 
                 }

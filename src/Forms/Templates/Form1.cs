@@ -25,104 +25,159 @@ namespace HTTPWebCallApplication
     {
         private async void GetValueMappings()
         {
-            if (Properties.Settings.Default.omnivista == "ovcirrus4")
+            try
             {
-                string apisuffix = "api/provisioning/template/valuemappings?templateName=" + CBvaluemappingswitchtemplate.Text;
-                HTTPResults result = await HTTPGETAsync(txtUrl.Text, apisuffix, txtAccessToken.Text);
-                LastResult(txtUrl.Text, apisuffix, result.result, result.code.ToString());
+                if (Properties.Settings.Default.omnivista == "ovcirrus4")
+                {
+                    string apisuffix = "api/provisioning/template/valuemappings?templateName=" + Uri.EscapeDataString(CBvaluemappingswitchtemplate.Text);
+                    HTTPResults result = await HTTPGETAsync(txtUrl.Text, apisuffix, txtAccessToken.Text);
+                    LastResult(txtUrl.Text, apisuffix, result.result, result.code.ToString());
 
-                dynamic JSONObject = JToken.Parse(result.result);
-                var objresponse = JSONObject.data.response;
-                dt_valuemapping = new DataTable();
-                DGVValueMapping.Columns.Clear();
-                if (objresponse.HasValues == false)
-                {
-                    MessageBox.Show("No Value Mapping Attributes defined in the Switch Template.", "Attributes", MessageBoxButtons.OK, MessageBoxIcon.Asterisk);
-                }
-                else
-                {
-                    dt_valuemapping.Columns.Add("name");
-                    dt_valuemapping.Columns.Add("templateName");
-                    foreach (var item in objresponse)
+                    dynamic JSONObject = JToken.Parse(result.result);
+                    var objresponse = JSONObject.data.response;
+                    dt_valuemapping = new DataTable();
+                    DGVValueMapping.Columns.Clear();
+                    if (objresponse.HasValues == false)
                     {
-                        var apisuffixx = "api/provisioning/valuemapping/" + item.ToString();
-                        HTTPResults resultt = await HTTPGETAsync(txtUrl.Text, apisuffixx, txtAccessToken.Text);
-                        LastResult(txtUrl.Text, apisuffixx, resultt.result, resultt.code.ToString());
-                        dynamic JSONObjectt = JToken.Parse(resultt.result);
-                        var objresponset = JSONObjectt.data.response;
-                        if (objresponset.HasValues == false)
-                        {
-                            MessageBox.Show("Switch template \"" + CBvaluemappingswitchtemplate.Text + "\" has no Value Mapping Rules yet. Start creating a new Value Mapping.", "Value Mapping", MessageBoxButtons.OK, MessageBoxIcon.Warning);
-                            break;
-                        }
-                        else
-                        {
-                            foreach (var columnitem in objresponset.valueMapping)
-                            {
-                                bool alreadyExist = dt_valuemapping.Columns.Contains(columnitem.Name);
-                                if (alreadyExist == false)
-                                {
-                                    dt_valuemapping.Columns.Add(columnitem.Name);
-                                }
-                            }
-                            DataRow myDataRow = dt_valuemapping.NewRow();
-                            myDataRow["Name"] = objresponset.name;
-                            myDataRow["TemplateName"] = objresponset.templateName;
-
-                            foreach (var rowitem in objresponset.valueMapping)
-                            {
-                                myDataRow[rowitem.Name] = rowitem.Value;
-                            }
-                            dt_valuemapping.Rows.Add(myDataRow);
-                        }
+                        MessageBox.Show("No Value Mapping Attributes defined in the Switch Template.", "Attributes", MessageBoxButtons.OK, MessageBoxIcon.Asterisk);
                     }
-                    DGVValueMapping.DataSource = dt_valuemapping;
-                    DGVValueMapping.Columns["name"].ReadOnly = true;
-                    DGVValueMapping.Columns["name"].HeaderText = "Name";
-                    DGVValueMapping.Columns["templateName"].ReadOnly = true;
-                    DGVValueMapping.Columns["templateName"].HeaderText = "Switch Template";
+                    else
+                    {
+                        dt_valuemapping.Columns.Add("name");
+                        dt_valuemapping.Columns.Add("templateName");
+                        foreach (var item in objresponse)
+                        {
+                            var apisuffixx = "api/provisioning/valuemapping/" + item.ToString();
+                            HTTPResults resultt = await HTTPGETAsync(txtUrl.Text, apisuffixx, txtAccessToken.Text);
+                            LastResult(txtUrl.Text, apisuffixx, resultt.result, resultt.code.ToString());
+                            dynamic JSONObjectt = JToken.Parse(resultt.result);
+                            var objresponset = JSONObjectt.data.response;
+                            if (objresponset.HasValues == false)
+                            {
+                                MessageBox.Show("Switch template \"" + CBvaluemappingswitchtemplate.Text + "\" has no Value Mapping Rules yet. Start creating a new Value Mapping.", "Value Mapping", MessageBoxButtons.OK, MessageBoxIcon.Warning);
+                                break;
+                            }
+                            else
+                            {
+                                foreach (var columnitem in objresponset.valueMapping)
+                                {
+                                    bool alreadyExist = dt_valuemapping.Columns.Contains(columnitem.Name);
+                                    if (alreadyExist == false)
+                                    {
+                                        dt_valuemapping.Columns.Add(columnitem.Name);
+                                    }
+                                }
+                                DataRow myDataRow = dt_valuemapping.NewRow();
+                                myDataRow["Name"] = objresponset.name;
+                                myDataRow["TemplateName"] = objresponset.templateName;
+
+                                foreach (var rowitem in objresponset.valueMapping)
+                                {
+                                    myDataRow[rowitem.Name] = rowitem.Value;
+                                }
+                                dt_valuemapping.Rows.Add(myDataRow);
+                            }
+                        }
+                        DGVValueMapping.DataSource = dt_valuemapping;
+                        DGVValueMapping.Columns["name"].ReadOnly = true;
+                        DGVValueMapping.Columns["name"].HeaderText = "Name";
+                        DGVValueMapping.Columns["templateName"].ReadOnly = true;
+                        DGVValueMapping.Columns["templateName"].HeaderText = "Switch Template";
 
                    
 
-                    DGVValueMapping.Sort(DGVValueMapping.Columns["name"], ListSortDirection.Ascending);
-                    DGVValueMapping.AutoResizeColumns();
-                    DGVValueMapping.Refresh();
+                        DGVValueMapping.Sort(DGVValueMapping.Columns["name"], ListSortDirection.Ascending);
+                        DGVValueMapping.AutoResizeColumns();
+                        DGVValueMapping.Refresh();
 
+                    }
                 }
-            }
-            else if (Properties.Settings.Default.omnivista == "ov2500")
-            {
-                string apisuffix = "api/provisioning/template/valuemappings?templateName=" + CBvaluemappingswitchtemplate.Text;
-                HTTPResults result = await HTTPGETAsync(txtUrl.Text, apisuffix, txtAccessToken.Text);
-                LastResult(txtUrl.Text, apisuffix, result.result, result.code.ToString());
+                else if (Properties.Settings.Default.omnivista == "ov2500")
+                {
+                    string apisuffix = "api/provisioning/template/valuemappings?templateName=" + Uri.EscapeDataString(CBvaluemappingswitchtemplate.Text);
+                    HTTPResults result = await HTTPGETAsync(txtUrl.Text, apisuffix, txtAccessToken.Text);
+                    LastResult(txtUrl.Text, apisuffix, result.result, result.code.ToString());
 
-                dynamic JSONObject = JToken.Parse(result.result);
-                var objresponse = JSONObject.data.response;
-                dt_valuemapping = new DataTable();
-                DGVValueMapping.Columns.Clear();
-                if (objresponse.HasValues == false)
-                {
-                    MessageBox.Show("No Value Mapping Attributes defined in the Switch Template.", "Attributes", MessageBoxButtons.OK, MessageBoxIcon.Asterisk);
-                }
-                else
-                {
-                    dt_valuemapping.Columns.Add("name");
-                    dt_valuemapping.Columns.Add("templateName");
-                    foreach (var item in objresponse)
+                    dynamic JSONObject = JToken.Parse(result.result);
+                    var objresponse = JSONObject.data.response;
+                    dt_valuemapping = new DataTable();
+                    DGVValueMapping.Columns.Clear();
+                    if (objresponse.HasValues == false)
                     {
-                        var apisuffixx = "api/provisioning/valuemapping/" + item.ToString();
-                        HTTPResults resultt = await HTTPGETAsync(txtUrl.Text, apisuffixx, txtAccessToken.Text);
-                        LastResult(txtUrl.Text, apisuffixx, resultt.result, resultt.code.ToString());
-                        dynamic JSONObjectt = JToken.Parse(resultt.result);
-                        var objresponset = JSONObjectt.data.response;
-                        if (objresponset.HasValues == false)
+                        MessageBox.Show("No Value Mapping Attributes defined in the Switch Template.", "Attributes", MessageBoxButtons.OK, MessageBoxIcon.Asterisk);
+                    }
+                    else
+                    {
+                        dt_valuemapping.Columns.Add("name");
+                        dt_valuemapping.Columns.Add("templateName");
+                        foreach (var item in objresponse)
                         {
-                            MessageBox.Show("Switch template \"" + CBvaluemappingswitchtemplate.Text + "\" has no Value Mapping Rules yet. Start creating a new Value Mapping.", "Value Mapping", MessageBoxButtons.OK, MessageBoxIcon.Warning);
-                            break;
+                            var apisuffixx = "api/provisioning/valuemapping/" + item.ToString();
+                            HTTPResults resultt = await HTTPGETAsync(txtUrl.Text, apisuffixx, txtAccessToken.Text);
+                            LastResult(txtUrl.Text, apisuffixx, resultt.result, resultt.code.ToString());
+                            dynamic JSONObjectt = JToken.Parse(resultt.result);
+                            var objresponset = JSONObjectt.data.response;
+                            if (objresponset.HasValues == false)
+                            {
+                                MessageBox.Show("Switch template \"" + CBvaluemappingswitchtemplate.Text + "\" has no Value Mapping Rules yet. Start creating a new Value Mapping.", "Value Mapping", MessageBoxButtons.OK, MessageBoxIcon.Warning);
+                                break;
+                            }
+                            else
+                            {
+                                foreach (var columnitem in objresponset.valueMapping)
+                                {
+                                    bool alreadyExist = dt_valuemapping.Columns.Contains(columnitem.Name);
+                                    if (alreadyExist == false)
+                                    {
+                                        dt_valuemapping.Columns.Add(columnitem.Name);
+                                    }
+                                }
+                                DataRow myDataRow = dt_valuemapping.NewRow();
+                                myDataRow["Name"] = objresponset.name;
+                                myDataRow["TemplateName"] = objresponset.templateName;
+
+                                foreach (var rowitem in objresponset.valueMapping)
+                                {
+                                    myDataRow[rowitem.Name] = rowitem.Value;
+                                }
+                                dt_valuemapping.Rows.Add(myDataRow);
+                            }
                         }
-                        else
+                        DGVValueMapping.DataSource = dt_valuemapping;
+                        DGVValueMapping.Columns["name"].ReadOnly = true;
+                        DGVValueMapping.Columns["name"].HeaderText = "Name";
+                        DGVValueMapping.Columns["templateName"].ReadOnly = true;
+                        DGVValueMapping.Columns["templateName"].HeaderText = "Switch Template";
+
+
+
+                        DGVValueMapping.Sort(DGVValueMapping.Columns["name"], ListSortDirection.Ascending);
+                        DGVValueMapping.AutoResizeColumns();
+                        DGVValueMapping.Refresh();
+
+                    }
+                }
+                else if (Properties.Settings.Default.omnivista == "ovcirrus10")
+                {
+                    string apisuffix = "api/organizations/" + CBorganizations.SelectedValue.ToString() + "/lan-configuration/switch-config-templates/" + Uri.EscapeDataString(CBvaluemappingswitchtemplate.Text) + "/value-mappings";
+                    HTTPResults result = await HTTPGETAsync(txtUrl.Text, apisuffix, txtAccessToken.Text);
+                    LastResult(txtUrl.Text, apisuffix, result.result, result.code.ToString());
+
+                    dynamic JSONObject = JToken.Parse(result.result);
+                    var objresponse = JSONObject.data;
+                    dt_valuemapping = new DataTable();
+                    DGVValueMapping.Columns.Clear();
+                    if (objresponse.HasValues == false)
+                    {
+                        MessageBox.Show("No Value Mapping Attributes defined in the Switch Template.", "Attributes", MessageBoxButtons.OK, MessageBoxIcon.Asterisk);
+                    }
+                    else
+                    {
+                        dt_valuemapping.Columns.Add("name");
+                        dt_valuemapping.Columns.Add("provisioningTemplateName");
+                        foreach (var item in objresponse)
                         {
-                            foreach (var columnitem in objresponset.valueMapping)
+                            foreach (var columnitem in item.@params)
                             {
                                 bool alreadyExist = dt_valuemapping.Columns.Contains(columnitem.Name);
                                 if (alreadyExist == false)
@@ -131,81 +186,35 @@ namespace HTTPWebCallApplication
                                 }
                             }
                             DataRow myDataRow = dt_valuemapping.NewRow();
-                            myDataRow["Name"] = objresponset.name;
-                            myDataRow["TemplateName"] = objresponset.templateName;
+                            myDataRow["Name"] = item.name;
+                            myDataRow["provisioningTemplateName"] = CBvaluemappingswitchtemplate.Text;
 
-                            foreach (var rowitem in objresponset.valueMapping)
+                            foreach (var rowitem in item.@params)
                             {
                                 myDataRow[rowitem.Name] = rowitem.Value;
                             }
                             dt_valuemapping.Rows.Add(myDataRow);
                         }
+                        DGVValueMapping.DataSource = dt_valuemapping;
+                        DGVValueMapping.Columns["name"].ReadOnly = true;
+                        DGVValueMapping.Columns["name"].HeaderText = "Name";
+                        DGVValueMapping.Columns["provisioningTemplateName"].ReadOnly = true;
+                        DGVValueMapping.Columns["provisioningTemplateName"].HeaderText = "Switch Template";
+
+
+
+                        DGVValueMapping.Sort(DGVValueMapping.Columns["name"], ListSortDirection.Ascending);
+                        DGVValueMapping.AutoResizeColumns();
+                        DGVValueMapping.Refresh();
+
                     }
-                    DGVValueMapping.DataSource = dt_valuemapping;
-                    DGVValueMapping.Columns["name"].ReadOnly = true;
-                    DGVValueMapping.Columns["name"].HeaderText = "Name";
-                    DGVValueMapping.Columns["templateName"].ReadOnly = true;
-                    DGVValueMapping.Columns["templateName"].HeaderText = "Switch Template";
-
-
-
-                    DGVValueMapping.Sort(DGVValueMapping.Columns["name"], ListSortDirection.Ascending);
-                    DGVValueMapping.AutoResizeColumns();
-                    DGVValueMapping.Refresh();
-
                 }
             }
-            else if (Properties.Settings.Default.omnivista == "ovcirrus10")
+            catch (Exception ex)
             {
-                string apisuffix = "api/organizations/" + CBorganizations.SelectedValue.ToString() + "/lan-configuration/switch-config-templates/" + CBvaluemappingswitchtemplate.Text + "/value-mappings";
-                HTTPResults result = await HTTPGETAsync(txtUrl.Text, apisuffix, txtAccessToken.Text);
-                LastResult(txtUrl.Text, apisuffix, result.result, result.code.ToString());
-
-                dynamic JSONObject = JToken.Parse(result.result);
-                var objresponse = JSONObject.data;
-                dt_valuemapping = new DataTable();
-                DGVValueMapping.Columns.Clear();
-                if (objresponse.HasValues == false)
-                {
-                    MessageBox.Show("No Value Mapping Attributes defined in the Switch Template.", "Attributes", MessageBoxButtons.OK, MessageBoxIcon.Asterisk);
-                }
-                else
-                {
-                    dt_valuemapping.Columns.Add("name");
-                    dt_valuemapping.Columns.Add("provisioningTemplateName");
-                    foreach (var item in objresponse)
-                    {
-                        foreach (var columnitem in item.@params)
-                        {
-                            bool alreadyExist = dt_valuemapping.Columns.Contains(columnitem.Name);
-                            if (alreadyExist == false)
-                            {
-                                dt_valuemapping.Columns.Add(columnitem.Name);
-                            }
-                        }
-                        DataRow myDataRow = dt_valuemapping.NewRow();
-                        myDataRow["Name"] = item.name;
-                        myDataRow["provisioningTemplateName"] = CBvaluemappingswitchtemplate.Text;
-
-                        foreach (var rowitem in item.@params)
-                        {
-                            myDataRow[rowitem.Name] = rowitem.Value;
-                        }
-                        dt_valuemapping.Rows.Add(myDataRow);
-                    }
-                    DGVValueMapping.DataSource = dt_valuemapping;
-                    DGVValueMapping.Columns["name"].ReadOnly = true;
-                    DGVValueMapping.Columns["name"].HeaderText = "Name";
-                    DGVValueMapping.Columns["provisioningTemplateName"].ReadOnly = true;
-                    DGVValueMapping.Columns["provisioningTemplateName"].HeaderText = "Switch Template";
-
-
-
-                    DGVValueMapping.Sort(DGVValueMapping.Columns["name"], ListSortDirection.Ascending);
-                    DGVValueMapping.AutoResizeColumns();
-                    DGVValueMapping.Refresh();
-
-                }
+                log.Info("Error while getting value mappings. " + ex.Message);
+                log.Error(ex.StackTrace);
+                MessageBox.Show(ex.ToString(), "Exception", MessageBoxButtons.OK, MessageBoxIcon.Error);
             }
         }
     }

@@ -161,6 +161,8 @@ namespace HTTPWebCallApplication
             {
                 this.Controls.Remove(generatedTextboxes[i - 1]);
                 this.Controls.Remove(generatedLabels[i - 1]);
+                generatedTextboxes[i - 1].Dispose();
+                generatedLabels[i - 1].Dispose();
             }
             generatedTextboxes.Clear();
             generatedLabels.Clear();
@@ -168,67 +170,78 @@ namespace HTTPWebCallApplication
 
         private async void GetValueMappingData()
         {
-            if (HTTPWebCallApplication.Properties.Settings.Default.omnivista == "ovcirrus4")
+            string template = CBValueMappingTemplateName.Text;
+            try
             {
-                string apisuffix = "api/provisioning/template/variables?templateName=" + CBValueMappingTemplateName.Text;
-
-                HTTPResults result = await HTTPGETAsync(url, apisuffix, token);
-                dynamic JSONObject = JToken.Parse(result.result);
-                dynamic response = JSONObject.response.data;
-                if (response != null)
+                if (HTTPWebCallApplication.Properties.Settings.Default.omnivista == "ovcirrus4")
                 {
-                    foreach (dynamic obj in response)
-                    {
-                        CreateInputFields(obj.Value);
-                    }
-                }
-            }
-            else if (HTTPWebCallApplication.Properties.Settings.Default.omnivista == "ov2500")
-            {
-                string apisuffix = "api/provisioning/template/variables?templateName=" + CBValueMappingTemplateName.Text;
-
-                HTTPResults result = await HTTPGETAsync(url, apisuffix, token);
-                dynamic JSONObject = JToken.Parse(result.result);
-                dynamic response = JSONObject.response.data;
-                if (response != null)
-                {
-                    foreach (dynamic obj in response)
-                    {
-                        CreateInputFields(obj.Value);
-                    }
-                }
-            }
-            else if (HTTPWebCallApplication.Properties.Settings.Default.omnivista == "ovcirrus10")
-            {
-
-                if (CBValueMappingTemplateName.Text != "System.Data.DataRowView")
-                {
-                    string apisuffix = "api/organizations/" + organizationid + "/lan-configuration/switch-config-templates/" + CBValueMappingTemplateName.Text;
+                    string apisuffix = "api/provisioning/template/variables?templateName=" + Uri.EscapeDataString(CBValueMappingTemplateName.Text);
 
                     HTTPResults result = await HTTPGETAsync(url, apisuffix, token);
+                    if (template != CBValueMappingTemplateName.Text) return;
                     dynamic JSONObject = JToken.Parse(result.result);
-                    dynamic objresponse = JSONObject.data.details;
-                    List<string> stringvalues = new List<string>();
-                    string[] words = objresponse.ToString().Split(new[] { " ", "\n" }, StringSplitOptions.None);
-                    foreach (string word in words)
+                    dynamic response = JSONObject.response.data;
+                    if (response != null)
                     {
-                        if (word.Contains("$"))
+                        foreach (dynamic obj in response)
                         {
-                            //remove all symbols 
-                            string wordtoadd = Regex.Replace(word, "[^0-9A-Za-z _-]", "");
-                            stringvalues.Add(wordtoadd);
+                            CreateInputFields(obj.Value);
                         }
-                    }
-                    List<string> stringtxt = stringvalues.Distinct().ToList();
-                    if (stringtxt.Count != 0)
-                    {
-                        foreach (string txtstring in stringtxt)
-                        {
-                            CreateInputFields(txtstring);
-                        }
-
                     }
                 }
+                else if (HTTPWebCallApplication.Properties.Settings.Default.omnivista == "ov2500")
+                {
+                    string apisuffix = "api/provisioning/template/variables?templateName=" + Uri.EscapeDataString(CBValueMappingTemplateName.Text);
+
+                    HTTPResults result = await HTTPGETAsync(url, apisuffix, token);
+                    if (template != CBValueMappingTemplateName.Text) return;
+                    dynamic JSONObject = JToken.Parse(result.result);
+                    dynamic response = JSONObject.response.data;
+                    if (response != null)
+                    {
+                        foreach (dynamic obj in response)
+                        {
+                            CreateInputFields(obj.Value);
+                        }
+                    }
+                }
+                else if (HTTPWebCallApplication.Properties.Settings.Default.omnivista == "ovcirrus10")
+                {
+
+                    if (CBValueMappingTemplateName.Text != "System.Data.DataRowView")
+                    {
+                        string apisuffix = "api/organizations/" + organizationid + "/lan-configuration/switch-config-templates/" + Uri.EscapeDataString(CBValueMappingTemplateName.Text);
+
+                        HTTPResults result = await HTTPGETAsync(url, apisuffix, token);
+                        if (template != CBValueMappingTemplateName.Text) return;
+                        dynamic JSONObject = JToken.Parse(result.result);
+                        dynamic objresponse = JSONObject.data.details;
+                        List<string> stringvalues = new List<string>();
+                        string[] words = objresponse.ToString().Split(new[] { " ", "\n" }, StringSplitOptions.None);
+                        foreach (string word in words)
+                        {
+                            if (word.Contains("$"))
+                            {
+                                //remove all symbols 
+                                string wordtoadd = Regex.Replace(word, "[^0-9A-Za-z _-]", "");
+                                stringvalues.Add(wordtoadd);
+                            }
+                        }
+                        List<string> stringtxt = stringvalues.Distinct().ToList();
+                        if (stringtxt.Count != 0)
+                        {
+                            foreach (string txtstring in stringtxt)
+                            {
+                                CreateInputFields(txtstring);
+                            }
+
+                        }
+                    }
+                }
+            }
+            catch (Exception ex)
+            {
+                MessageBox.Show(ex.ToString());
             }
         }
 

@@ -18,6 +18,11 @@ namespace HTTPWebCallApplication
     {
         private async void btnDeleteTemplate_Click(object sender, EventArgs e)
         {
+            if (DGVSwitchTemplates.SelectedCells.Count == 0)
+            {
+                MessageBox.Show("No Switch Template is selected.", "Delete Switch Template", MessageBoxButtons.OK, MessageBoxIcon.Information);
+                return;
+            }
             if (Properties.Settings.Default.omnivista == "ovcirrus4")
             {
                 int selectedrowindex = DGVSwitchTemplates.SelectedCells[0].RowIndex;
@@ -26,7 +31,7 @@ namespace HTTPWebCallApplication
                 if (MessageBox.Show("Are you sure to delete the template " + cellValue, "Delete Switch Template", MessageBoxButtons.YesNo, MessageBoxIcon.Question) == DialogResult.Yes)
                 {
                     string apisuffix = "api/provisioning/template/switch";
-                    string bodypayload = "[\"" + cellValue + "\"]";
+                    string bodypayload = "[" + JsonConvert.ToString(cellValue) + "]";
 
                     //send DELETE request with body and access token in authorization header
                     HTTPResults result = await HTTPDELETEAsync(txtUrl.Text, apisuffix, bodypayload, txtAccessToken.Text);
@@ -53,7 +58,7 @@ namespace HTTPWebCallApplication
                 if (MessageBox.Show("Are you sure to delete the template " + cellValue, "Delete Switch Template", MessageBoxButtons.YesNo, MessageBoxIcon.Question) == DialogResult.Yes)
                 {
                     string apisuffix = "api/provisioning/template/switch";
-                    string bodypayload = "[\"" + cellValue + "\"]";
+                    string bodypayload = "[" + JsonConvert.ToString(cellValue) + "]";
 
                     //send DELETE request with body and access token in authorization header
                     HTTPResults result = await HTTPDELETEAsync(txtUrl.Text, apisuffix, bodypayload, txtAccessToken.Text);
@@ -79,52 +84,61 @@ namespace HTTPWebCallApplication
                 if (MessageBox.Show("Are you sure to delete the template " + cellValue, "Delete Switch Template", MessageBoxButtons.YesNo, MessageBoxIcon.Question) == DialogResult.Yes)
                 {
                     string apisuffix = "api/organizations/" + CBorganizations.SelectedValue.ToString() + "/lan-configuration/switch-config-templates";
-                    string bodypayload = "{\"names\": [\"" + cellValue + "\"]}";
+                    string bodypayload = "{\"names\": [" + JsonConvert.ToString(cellValue) + "]}";
 
                     //send DELETE request with body and access token in authorization header
                     HTTPResults result = await HTTPDELETEAsync(txtUrl.Text, apisuffix, bodypayload, txtAccessToken.Text);
 
                     LastResult(txtUrl.Text, apisuffix, result.result, result.code.ToString());
 
-                    dynamic JSONObject = JToken.Parse(result.result);
-                    dynamic objresponse = JSONObject;
-                    if (objresponse.status == "200")
+                    try
                     {
-                        MessageBox.Show("Result code: " + objresponse.status + "\r\nStatus: " + objresponse.message, "Response", MessageBoxButtons.OK, MessageBoxIcon.Information);
-                        GetSwitchTemplates();
+                        dynamic JSONObject = JToken.Parse(result.result);
+                        dynamic objresponse = JSONObject;
+                        if (objresponse.status == "200")
+                        {
+                            MessageBox.Show("Result code: " + objresponse.status + "\r\nStatus: " + objresponse.message, "Response", MessageBoxButtons.OK, MessageBoxIcon.Information);
+                            GetSwitchTemplates();
+                        }
+                        else if (objresponse.status == "207")
+                        {
+                            MessageBox.Show("Result code: " + objresponse.status + "\r\nStatus: " + objresponse.message, "Response", MessageBoxButtons.OK, MessageBoxIcon.Information);
+                            GetSwitchTemplates();
+                        }
+                        else if (objresponse.errorCode == "400")
+                        {
+                            MessageBox.Show("Result code: " + objresponse.errorCode + " | " + objresponse.errors[0].errorMsg, "Response", MessageBoxButtons.OK, MessageBoxIcon.Error);
+                        }
+                        else if (objresponse.errorCode == "401")
+                        {
+                            MessageBox.Show("Result code: " + objresponse.errorCode + " | " + objresponse.errorDetails, "Response", MessageBoxButtons.OK, MessageBoxIcon.Error);
+                        }
+                        else if (objresponse.errorCode == "403")
+                        {
+                            MessageBox.Show("Result code: " + objresponse.errorCode + " | " + objresponse.errorDetails, "Response", MessageBoxButtons.OK, MessageBoxIcon.Error);
+                        }
+                        else if (objresponse.errorCode == "404")
+                        {
+                            MessageBox.Show("Result code: " + objresponse.errorCode + " | " + objresponse.errorDetails, "Response", MessageBoxButtons.OK, MessageBoxIcon.Error);
+                        }
+                        else if (objresponse.errorCode == "406")
+                        {
+                            MessageBox.Show("Result code: " + objresponse.errorCode + " | " + objresponse.errorMsg, "Response", MessageBoxButtons.OK, MessageBoxIcon.Error);
+                        }
+                        else if (objresponse.errorCode == "500")
+                        {
+                            MessageBox.Show("Result code: " + objresponse.errorCode + " | " + objresponse.errorDetails, "Response", MessageBoxButtons.OK, MessageBoxIcon.Error);
+                        }
+                        else
+                        {
+                            MessageBox.Show("Result code: " + objresponse.errorCode + " | " + objresponse.errorMsg, "Response", MessageBoxButtons.OK, MessageBoxIcon.Error);
+                        }
                     }
-                    else if (objresponse.status == "207")
+                    catch (Exception ex)
                     {
-                        MessageBox.Show("Result code: " + objresponse.status + "\r\nStatus: " + objresponse.message, "Response", MessageBoxButtons.OK, MessageBoxIcon.Information);
-                        GetSwitchTemplates();
-                    }
-                    else if (objresponse.errorCode == "400")
-                    {
-                        MessageBox.Show("Result code: " + objresponse.errorCode + " | " + objresponse.errors[0].errorMsg, "Response", MessageBoxButtons.OK, MessageBoxIcon.Error);
-                    }
-                    else if (objresponse.errorCode == "401")
-                    {
-                        MessageBox.Show("Result code: " + objresponse.errorCode + " | " + objresponse.errorDetails, "Response", MessageBoxButtons.OK, MessageBoxIcon.Error);
-                    }
-                    else if (objresponse.errorCode == "403")
-                    {
-                        MessageBox.Show("Result code: " + objresponse.errorCode + " | " + objresponse.errorDetails, "Response", MessageBoxButtons.OK, MessageBoxIcon.Error);
-                    }
-                    else if (objresponse.errorCode == "404")
-                    {
-                        MessageBox.Show("Result code: " + objresponse.errorCode + " | " + objresponse.errorDetails, "Response", MessageBoxButtons.OK, MessageBoxIcon.Error);
-                    }
-                    else if (objresponse.errorCode == "406")
-                    {
-                        MessageBox.Show("Result code: " + objresponse.errorCode + " | " + objresponse.errorMsg, "Response", MessageBoxButtons.OK, MessageBoxIcon.Error);
-                    }
-                    else if (objresponse.errorCode == "500")
-                    {
-                        MessageBox.Show("Result code: " + objresponse.errorCode + " | " + objresponse.errorDetails, "Response", MessageBoxButtons.OK, MessageBoxIcon.Error);
-                    }
-                    else
-                    {
-                        MessageBox.Show("Result code: " + objresponse.errorCode + " | " + objresponse.errorMsg, "Response", MessageBoxButtons.OK, MessageBoxIcon.Error);
+                        log.Info("Error while deleting switch template. " + ex.Message);
+                        log.Error(ex.StackTrace);
+                        MessageBox.Show(ex.ToString(), "Exception", MessageBoxButtons.OK, MessageBoxIcon.Error);
                     }
                 }
             }

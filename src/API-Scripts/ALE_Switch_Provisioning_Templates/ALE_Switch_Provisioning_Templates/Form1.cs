@@ -37,7 +37,7 @@ namespace HTTPWebCallApplication
 
                     STprogressBar_Import.Value = 0;
                     STprogressBar_Import.Minimum = 0;
-                    STprogressBar_Import.Maximum = maxlines - 1;
+                    STprogressBar_Import.Maximum = Math.Max(maxlines - 1, 0);
                     STprogressBar_Import.Step = 1;
 
                     int import_success = 0;
@@ -48,23 +48,30 @@ namespace HTTPWebCallApplication
 
                         string name = item.Name;
                         string details = item.commandString;
-                        details = details.Replace("\n", "\\n");
                         details = details.Replace("“", "\"");
                         details = details.Replace("”", "\"");
-                        details = details.Replace("\"", "\\\"");
 
 
-                        var httppayload = "{\"name\": \"" + name + "\",\"commandString\": \"" + details + "\"}";
+                        var httppayload = "{\"name\": " + JsonConvert.ToString(name) + ",\"commandString\": " + JsonConvert.ToString(details) + "}";
                         string apisuffix = "api/provisioning/template";
 
                         HTTPResults result = await HTTPPOSTAsync(txtUrl.Text, apisuffix, httppayload, txtAccessToken.Text);
                         HTTPResultMessage result_message = new HTTPResultMessage();
 
-                        dynamic JSONObject = Newtonsoft.Json.Linq.JToken.Parse(result.result);
+                        try
+                        {
+                            dynamic JSONObject = Newtonsoft.Json.Linq.JToken.Parse(result.result);
 
-                        result_message.code = JSONObject.statusCode;
-                        result_message.status = JSONObject.response.translated.statusTranslated;
-                        result_message.response = JSONObject.response.translated.messageTranslated;
+                            result_message.code = JSONObject.statusCode;
+                            result_message.status = JSONObject.response.translated.statusTranslated;
+                            result_message.response = JSONObject.response.translated.messageTranslated;
+                        }
+                        catch (Exception ex)
+                        {
+                            log.Info("Error while importing switch templates. " + ex.Message);
+                            result_message.status = "FAIL Code: " + result.code.ToString();
+                            result_message.response = result.result ?? result.errorMessage;
+                        }
 
                         if(result_message.status == "SUCCESS")
                         {
@@ -114,7 +121,7 @@ namespace HTTPWebCallApplication
 
                     STprogressBar_Import.Value = 0;
                     STprogressBar_Import.Minimum = 0;
-                    STprogressBar_Import.Maximum = maxlines - 1;
+                    STprogressBar_Import.Maximum = Math.Max(maxlines - 1, 0);
                     STprogressBar_Import.Step = 1;
 
                     int import_success = 0;
@@ -125,23 +132,30 @@ namespace HTTPWebCallApplication
 
                         string name = item.Name;
                         string details = item.commandString;
-                        details = details.Replace("\n", "\\n");
                         details = details.Replace("“", "\"");
                         details = details.Replace("”", "\"");
-                        details = details.Replace("\"", "\\\"");
 
 
-                        var httppayload = "{\"name\": \"" + name + "\",\"commandString\": \"" + details + "\"}";
+                        var httppayload = "{\"name\": " + JsonConvert.ToString(name) + ",\"commandString\": " + JsonConvert.ToString(details) + "}";
                         string apisuffix = "api/provisioning/template";
 
                         HTTPResults result = await HTTPPOSTAsync(txtUrl.Text, apisuffix, httppayload, txtAccessToken.Text);
                         HTTPResultMessage result_message = new HTTPResultMessage();
 
-                        dynamic JSONObject = Newtonsoft.Json.Linq.JToken.Parse(result.result);
+                        try
+                        {
+                            dynamic JSONObject = Newtonsoft.Json.Linq.JToken.Parse(result.result);
 
-                        result_message.code = JSONObject.statusCode;
-                        result_message.status = JSONObject.response.translated.statusTranslated;
-                        result_message.response = JSONObject.response.translated.messageTranslated;
+                            result_message.code = JSONObject.statusCode;
+                            result_message.status = JSONObject.response.translated.statusTranslated;
+                            result_message.response = JSONObject.response.translated.messageTranslated;
+                        }
+                        catch (Exception ex)
+                        {
+                            log.Info("Error while importing switch templates. " + ex.Message);
+                            result_message.status = "FAIL Code: " + result.code.ToString();
+                            result_message.response = result.result ?? result.errorMessage;
+                        }
 
                         if (result_message.status == "SUCCESS")
                         {
@@ -190,7 +204,7 @@ namespace HTTPWebCallApplication
 
                     STprogressBar_Import.Value = 0;
                     STprogressBar_Import.Minimum = 0;
-                    STprogressBar_Import.Maximum = maxlines - 1;
+                    STprogressBar_Import.Maximum = Math.Max(maxlines - 1, 0);
                     STprogressBar_Import.Step = 1;
 
                     int import_success = 0;
@@ -202,73 +216,80 @@ namespace HTTPWebCallApplication
                         string name = item.Name;
                         string details = item.details;
 
-                        details = details.Replace("\n", "\\n");
                         details = details.Replace("“", "\"");
                         details = details.Replace("”", "\"");
-                        details = details.Replace("\"", "\\\"");
                         
 
-                        var httppayload = "{\"data\":{\"name\": \"" + name + "\",\"details\": \"" + details + "\",\"templateType\": \"INITIAL\"},\"meta\":{}}";
+                        var httppayload = "{\"data\":{\"name\": " + JsonConvert.ToString(name) + ",\"details\": " + JsonConvert.ToString(details) + ",\"templateType\": \"INITIAL\"},\"meta\":{}}";
                         string apisuffix = "api/organizations/" + CBorganizations.SelectedValue.ToString() + "/lan-configuration/switch-config-templates";
 
                         HTTPResults result = await HTTPPOSTAsync(txtUrl.Text, apisuffix, httppayload, txtAccessToken.Text);
                         HTTPResultMessage result_message = new HTTPResultMessage();
 
-                        dynamic JSONObject = Newtonsoft.Json.Linq.JToken.Parse(result.result);
+                        try
+                        {
+                            dynamic JSONObject = Newtonsoft.Json.Linq.JToken.Parse(result.result);
 
-                        result_message.status = JSONObject.status;
-                        result_message.response = JSONObject.data;
+                            result_message.status = JSONObject.status;
+                            result_message.response = JSONObject.data;
 
-                        var objresponse = JSONObject;
+                            var objresponse = JSONObject;
 
-                        if ((objresponse.status == "200"))
-                        {
-                            File.AppendAllText(outputresultfile, name + ": " + "SUCCESS Code: " + objresponse.status + " | " + objresponse.message + "\r\n");
-                            import_success++;
+                            if ((objresponse.status == "200"))
+                            {
+                                File.AppendAllText(outputresultfile, name + ": " + "SUCCESS Code: " + objresponse.status + " | " + objresponse.message + "\r\n");
+                                import_success++;
+                            }
+                            else if ((objresponse.status == "201"))
+                            {
+                                File.AppendAllText(outputresultfile, name + ": " + "SUCCESS Code: " + objresponse.status + " | " + objresponse.message + "\r\n");
+                                import_success++;
+                            }
+                            else if ((objresponse.errorCode == "400"))
+                            {
+                                File.AppendAllText(outputresultfile, name + ": " + "FAIL Code: " + objresponse.errorCode + " | " + objresponse.errors[0].errorMsg + "\r\n");
+                                import_failure++;
+                            }
+                            else if ((objresponse.errorCode == "401"))
+                            {
+                                File.AppendAllText(outputresultfile, name + ": " + "FAIL Code: " + objresponse.errorCode + " | " + objresponse.errorDetails + "\r\n");
+                                import_failure++;
+                            }
+                            else if ((objresponse.errorCode == "403"))
+                            {
+                                File.AppendAllText(outputresultfile, name + ": " + "FAIL Code: " + objresponse.errorCode + " | " + objresponse.errorDetails + "\r\n");
+                                import_failure++;
+                            }
+                            else if ((objresponse.errorCode == "404"))
+                            {
+                                File.AppendAllText(outputresultfile, name + ": " + "FAIL Code: " + objresponse.errorCode + " | " + objresponse.errorDetails + "\r\n");
+                                import_failure++;
+                            }
+                            else if ((objresponse.errorCode == "406"))
+                            {
+                                File.AppendAllText(outputresultfile, name + ": " + "FAIL Code: " + objresponse.errorCode + " | " + objresponse.errors[0].errorMsg + "\r\n");
+                                import_failure++;
+                            }
+                            else if ((objresponse.errorCode == "409"))
+                            {
+                                File.AppendAllText(outputresultfile, name + ": " + "FAIL Code: " + objresponse.errorCode + " | " + objresponse.errorDetails + "\r\n");
+                                import_failure++;
+                            }
+                            else if ((objresponse.errorCode == "500"))
+                            {
+                                File.AppendAllText(outputresultfile, name + ": " + "FAIL Code: " + objresponse.errorCode + " | " + objresponse.errorDetails + "\r\n");
+                                import_failure++;
+                            }
+                            else
+                            {
+                                File.AppendAllText(outputresultfile, name + ": " + "FAIL Code: " + objresponse.errorCode + " | " + objresponse.errors[0].errorMsg + "\r\n");
+                                import_failure++;
+                            }
                         }
-                        else if ((objresponse.status == "201"))
+                        catch (Exception ex)
                         {
-                            File.AppendAllText(outputresultfile, name + ": " + "SUCCESS Code: " + objresponse.status + " | " + objresponse.message + "\r\n");
-                            import_success++;
-                        }
-                        else if ((objresponse.errorCode == "400"))
-                        {
-                            File.AppendAllText(outputresultfile, name + ": " + "FAIL Code: " + objresponse.errorCode + " | " + objresponse.errors[0].errorMsg + "\r\n");
-                            import_failure++;
-                        }
-                        else if ((objresponse.errorCode == "401"))
-                        {
-                            File.AppendAllText(outputresultfile, name + ": " + "FAIL Code: " + objresponse.errorCode + " | " + objresponse.errorDetails + "\r\n");
-                            import_failure++;
-                        }
-                        else if ((objresponse.errorCode == "403"))
-                        {
-                            File.AppendAllText(outputresultfile, name + ": " + "FAIL Code: " + objresponse.errorCode + " | " + objresponse.errorDetails + "\r\n");
-                            import_failure++;
-                        }
-                        else if ((objresponse.errorCode == "404"))
-                        {
-                            File.AppendAllText(outputresultfile, name + ": " + "FAIL Code: " + objresponse.errorCode + " | " + objresponse.errorDetails + "\r\n");
-                            import_failure++;
-                        }
-                        else if ((objresponse.errorCode == "406"))
-                        {
-                            File.AppendAllText(outputresultfile, name + ": " + "FAIL Code: " + objresponse.errorCode + " | " + objresponse.errors[0].errorMsg + "\r\n");
-                            import_failure++;
-                        }
-                        else if ((objresponse.errorCode == "409"))
-                        {
-                            File.AppendAllText(outputresultfile, name + ": " + "FAIL Code: " + objresponse.errorCode + " | " + objresponse.errorDetails + "\r\n");
-                            import_failure++;
-                        }
-                        else if ((objresponse.errorCode == "500"))
-                        {
-                            File.AppendAllText(outputresultfile, name + ": " + "FAIL Code: " + objresponse.errorCode + " | " + objresponse.errorDetails + "\r\n");
-                            import_failure++;
-                        }
-                        else
-                        {
-                            File.AppendAllText(outputresultfile, name + ": " + "FAIL Code: " + objresponse.errorCode + " | " + objresponse.errors[0].errorMsg + "\r\n");
+                            log.Info("Error while importing switch templates. " + ex.Message);
+                            File.AppendAllText(outputresultfile, name + ": " + "FAIL Code: " + result.code.ToString() + " | " + (result.result ?? result.errorMessage) + "\r\n");
                             import_failure++;
                         }
 

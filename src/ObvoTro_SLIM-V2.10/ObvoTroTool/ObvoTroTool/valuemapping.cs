@@ -17,89 +17,103 @@ namespace HTTPWebCallApplication
 
             if (HTTPWebCallApplication.Properties.Settings.Default.omnivista == "ovcirrus4")
             {
-                string httppayload = "{" +
-                    "\"name\":\"" + txtValueMappingName.Text + "\"," +
-                    "\"templateName\":\"" + CBValueMappingTemplateName.Text + "\", " +
-                    "\"valueMapping\": { ";
-                for (int i = 1; i <= generatedTextboxes.Count; i++)
+                try
                 {
-                    httppayload = httppayload + "\"" + generatedLabels[i - 1].Text + "\": \"" + generatedTextboxes[i - 1].Text + "\", ";
+                    string httppayload = "{" +
+                        "\"name\":" + JsonConvert.ToString(txtValueMappingName.Text) + "," +
+                        "\"templateName\":" + JsonConvert.ToString(CBValueMappingTemplateName.Text) + ", " +
+                        "\"valueMapping\": { ";
+                    for (int i = 1; i <= generatedTextboxes.Count; i++)
+                    {
+                        httppayload = httppayload + JsonConvert.ToString(generatedLabels[i - 1].Text) + ": " + JsonConvert.ToString(generatedTextboxes[i - 1].Text) + ", ";
+                    }
+
+                    httppayload = httppayload + "} }";
+                    httppayload = httppayload.Replace(", }", "}");
+
+                    log.Debug("Payload: " + httppayload);
+
+                    HTTPResults result = await HTTPPOSTAsync(url, "api/provisioning/valuemapping", httppayload, token);
+
+                    HTTPResultMessage result_message = new HTTPResultMessage();
+
+                    dynamic JSONObject = JToken.Parse(result.result);
+                    result_message.code = JSONObject.statusCode;
+                    result_message.status = JSONObject.status;
+                    result_message.response = JSONObject.response;
+                    if (result_message.code == "200")
+                    {
+                        MessageBox.Show("Result code: " + result_message.code + "\r\nStatus: " + result_message.status, "Response", MessageBoxButtons.OK, MessageBoxIcon.Information);
+
+                        this.Close();
+                    }
+
+                    else if (result_message.code == "201")
+                    {
+                        MessageBox.Show("Result code: " + result_message.code + "\r\nStatus: " + result_message.status, "Response", MessageBoxButtons.OK, MessageBoxIcon.Information);
+
+                        this.Close();
+                    }
+
+                    else
+                    {
+                        MessageBox.Show("Result code: " + result_message.code + " | " + result_message.status + " | " + result_message.response?.ToString(), "Response", MessageBoxButtons.OK, MessageBoxIcon.Error);
+                    }
                 }
-
-                httppayload = httppayload + "} }";
-                httppayload = httppayload.Replace(", }", "}");
-
-                log.Debug("Payload: " + httppayload);
-
-                HTTPResults result = await HTTPPOSTAsync(url, "api/provisioning/valuemapping", httppayload, token);
-
-                HTTPResultMessage result_message = new HTTPResultMessage();
-
-                dynamic JSONObject = JToken.Parse(result.result);
-                result_message.code = JSONObject.statusCode;
-                result_message.status = JSONObject.status;
-                result_message.response = JSONObject.response;
-                if (result_message.code == "200")
+                catch (Exception ex)
                 {
-                    MessageBox.Show("Result code: " + result_message.code + "\r\nStatus: " + result_message.status, "Response", MessageBoxButtons.OK, MessageBoxIcon.Information);
-
-                    this.Close();
-                }
-
-                else if (result_message.code == "201")
-                {
-                    MessageBox.Show("Result code: " + result_message.code + "\r\nStatus: " + result_message.status, "Response", MessageBoxButtons.OK, MessageBoxIcon.Information);
-
-                    this.Close();
-                }
-
-                else
-                {
-                    MessageBox.Show("Result code: " + result_message.code + " | " + result_message.status + " | " + result_message.response.ToString(), "Response", MessageBoxButtons.OK, MessageBoxIcon.Error);
+                    MessageBox.Show(ex.ToString());
                 }
             }
 
             else if (HTTPWebCallApplication.Properties.Settings.Default.omnivista == "ov2500")
             {
-                string httppayload = "{" +
-                    "\"name\":\"" + txtValueMappingName.Text + "\"," +
-                    "\"templateName\":\"" + CBValueMappingTemplateName.Text + "\", " +
-                    "\"valueMapping\": { ";
-                for (int i = 1; i <= generatedTextboxes.Count; i++)
+                try
                 {
-                    httppayload = httppayload + "\"" + generatedLabels[i - 1].Text + "\": \"" + generatedTextboxes[i - 1].Text + "\", ";
+                    string httppayload = "{" +
+                        "\"name\":" + JsonConvert.ToString(txtValueMappingName.Text) + "," +
+                        "\"templateName\":" + JsonConvert.ToString(CBValueMappingTemplateName.Text) + ", " +
+                        "\"valueMapping\": { ";
+                    for (int i = 1; i <= generatedTextboxes.Count; i++)
+                    {
+                        httppayload = httppayload + JsonConvert.ToString(generatedLabels[i - 1].Text) + ": " + JsonConvert.ToString(generatedTextboxes[i - 1].Text) + ", ";
+                    }
+
+                    httppayload = httppayload + "} }";
+                    httppayload = httppayload.Replace(", }", "}");
+
+                    log.Debug("Payload: " + httppayload);
+
+                    HTTPResults result = await HTTPPOSTAsync(url, "api/provisioning/valuemapping", httppayload, token);
+
+                    HTTPResultMessage result_message = new HTTPResultMessage();
+
+                    dynamic JSONObject = JToken.Parse(result.result);
+                    result_message.code = JSONObject.statusCode;
+                    result_message.status = JSONObject.status;
+                    result_message.response = JSONObject.response;
+                    if (result_message.code == "200")
+                    {
+                        MessageBox.Show("Result code: " + result_message.code + "\r\nStatus: " + result_message.status, "Response", MessageBoxButtons.OK, MessageBoxIcon.Information);
+
+                        this.Close();
+                    }
+
+                    else if (result_message.code == "201")
+                    {
+                        MessageBox.Show("Result code: " + result_message.code + "\r\nStatus: " + result_message.status, "Response", MessageBoxButtons.OK, MessageBoxIcon.Information);
+
+                        this.Close();
+                    }
+
+                    else
+                    {
+                        MessageBox.Show("Result code: " + result_message.code + " | " + result_message.status + " | " + result_message.response?.ToString(), "Response", MessageBoxButtons.OK, MessageBoxIcon.Error);
+                    }
                 }
-
-                httppayload = httppayload + "} }";
-                httppayload = httppayload.Replace(", }", "}");
-
-                log.Debug("Payload: " + httppayload);
-
-                HTTPResults result = await HTTPPOSTAsync(url, "api/provisioning/valuemapping", httppayload, token);
-
-                HTTPResultMessage result_message = new HTTPResultMessage();
-
-                dynamic JSONObject = JToken.Parse(result.result);
-                result_message.code = JSONObject.statusCode;
-                result_message.status = JSONObject.status;
-                result_message.response = JSONObject.response;
-                if (result_message.code == "200")
+                catch (Exception ex)
                 {
-                    MessageBox.Show("Result code: " + result_message.code + "\r\nStatus: " + result_message.status, "Response", MessageBoxButtons.OK, MessageBoxIcon.Information);
-
-                    this.Close();
-                }
-
-                else if (result_message.code == "201")
-                {
-                    MessageBox.Show("Result code: " + result_message.code + "\r\nStatus: " + result_message.status, "Response", MessageBoxButtons.OK, MessageBoxIcon.Information);
-
-                    this.Close();
-                }
-
-                else
-                {
-                    MessageBox.Show("Result code: " + result_message.code + " | " + result_message.status + " | " + result_message.response.ToString(), "Response", MessageBoxButtons.OK, MessageBoxIcon.Error);
+                    MessageBox.Show(ex.ToString());
                 }
             }
 
@@ -108,12 +122,12 @@ namespace HTTPWebCallApplication
                 try
                 {
                     string httppayload = "{\"data\": {" +
-                        "\"name\":\"" + txtValueMappingName.Text + "\"," +
-                        "\"provisioningTemplateName\":\"" + CBValueMappingTemplateName.Text + "\", " +
+                        "\"name\":" + JsonConvert.ToString(txtValueMappingName.Text) + "," +
+                        "\"provisioningTemplateName\":" + JsonConvert.ToString(CBValueMappingTemplateName.Text) + ", " +
                         "\"params\": { ";
                     for (int i = 1; i <= generatedTextboxes.Count; i++)
                     {
-                        httppayload = httppayload + "\"" + generatedLabels[i - 1].Text + "\": \"" + generatedTextboxes[i - 1].Text + "\", ";
+                        httppayload = httppayload + JsonConvert.ToString(generatedLabels[i - 1].Text) + ": " + JsonConvert.ToString(generatedTextboxes[i - 1].Text) + ", ";
                     }
 
                     httppayload = httppayload + "} },\"meta\":{}}";
