@@ -126,6 +126,7 @@ namespace HTTPWebCallApplication.Tests
             await app.Message("Error: System.");
             Assert.True(dialog.Visible);
             dialog.Close();
+            await app.Until(() => app.Status == "Check logs", "the refresh that the closed dialog starts");
         });
 
         [Theory]
