@@ -22,27 +22,27 @@ namespace HTTPWebCallApplication
                 MessageBox.Show("No Value Mapping is selected.", "Delete Value Mapping", MessageBoxButtons.OK, MessageBoxIcon.Information);
                 return;
             }
-            if (HTTPWebCallApplication.Properties.Settings.Default.omnivista == "ovcirrus4")
+            try
             {
-                string apisuffix = "";
-                string bodypayload = "";
-                int selectedrowindex = DGVValueMapping.SelectedCells[0].RowIndex;
-                DataGridViewRow selectedRow = DGVValueMapping.Rows[selectedrowindex];
-                string cellValue = Convert.ToString(selectedRow.Cells["Name"].Value);
-
-                if (MessageBox.Show("Are you sure to delete the value mapping " + cellValue, "Delete Value Mapping", MessageBoxButtons.YesNo, MessageBoxIcon.Question) == DialogResult.Yes)
+                if (HTTPWebCallApplication.Properties.Settings.Default.omnivista == "ovcirrus4")
                 {
-                    apisuffix = "api/provisioning/valuemapping";
-                    bodypayload = "[" + JsonConvert.ToString(cellValue) + "]";
-                    
-                    HTTPResults result = await HTTPDELETEAsync(this.txtUrl.Text, apisuffix, bodypayload, txtAccessToken.Text);
+                    string apisuffix = "";
+                    string bodypayload = "";
+                    int selectedrowindex = DGVValueMapping.SelectedCells[0].RowIndex;
+                    DataGridViewRow selectedRow = DGVValueMapping.Rows[selectedrowindex];
+                    string cellValue = Convert.ToString(selectedRow.Cells["Name"].Value);
 
-                    LastResult(this.txtUrl.Text, apisuffix, result.result, result.code.ToString());
-
-                    //2021-10-01 20:00:00:455  Response body:{"statusCode":"200","status":"OK","httpMethod":"DELETE","timestamp":"2021-10-01 20:00:00:454","response":{"code":200,"message":"Deleted successfully."}}
-
-                    try
+                    if (MessageBox.Show("Are you sure to delete the value mapping " + cellValue, "Delete Value Mapping", MessageBoxButtons.YesNo, MessageBoxIcon.Question) == DialogResult.Yes)
                     {
+                        apisuffix = "api/provisioning/valuemapping";
+                        bodypayload = "[" + JsonConvert.ToString(cellValue) + "]";
+                    
+                        HTTPResults result = await HTTPDELETEAsync(this.txtUrl.Text, apisuffix, bodypayload, txtAccessToken.Text);
+
+                        LastResult(this.txtUrl.Text, apisuffix, result.result, result.code.ToString());
+
+                        //2021-10-01 20:00:00:455  Response body:{"statusCode":"200","status":"OK","httpMethod":"DELETE","timestamp":"2021-10-01 20:00:00:454","response":{"code":200,"message":"Deleted successfully."}}
+
                         JObject jsonresult = JObject.Parse(result.result);
 
                         string httpstatuscode = jsonresult.Value<string>("statusCode");
@@ -64,37 +64,28 @@ namespace HTTPWebCallApplication
 
                             GetValueMappings();
                         }
-                    }
-                    catch (Exception ex)
-                    {
-                        log.Info("Error while deleting value mapping. " + ex.Message);
-                        log.Error(ex.StackTrace);
-                        MessageBox.Show(ex.ToString(), "Exception", MessageBoxButtons.OK, MessageBoxIcon.Error);
-                    }
                     
+                    }
                 }
-            }
-            else if (HTTPWebCallApplication.Properties.Settings.Default.omnivista == "ov2500")
-            {
-                string apisuffix = "";
-                string bodypayload = "";
-                int selectedrowindex = DGVValueMapping.SelectedCells[0].RowIndex;
-                DataGridViewRow selectedRow = DGVValueMapping.Rows[selectedrowindex];
-                string cellValue = Convert.ToString(selectedRow.Cells["Name"].Value);
-
-                if (MessageBox.Show("Are you sure to delete the value mapping " + cellValue, "Delete Value Mapping", MessageBoxButtons.YesNo, MessageBoxIcon.Question) == DialogResult.Yes)
+                else if (HTTPWebCallApplication.Properties.Settings.Default.omnivista == "ov2500")
                 {
-                    apisuffix = "api/provisioning/valuemapping";
-                    bodypayload = "[" + JsonConvert.ToString(cellValue) + "]";
-                    
-                    HTTPResults result = await HTTPDELETEAsync(this.txtUrl.Text, apisuffix, bodypayload, txtAccessToken.Text);
+                    string apisuffix = "";
+                    string bodypayload = "";
+                    int selectedrowindex = DGVValueMapping.SelectedCells[0].RowIndex;
+                    DataGridViewRow selectedRow = DGVValueMapping.Rows[selectedrowindex];
+                    string cellValue = Convert.ToString(selectedRow.Cells["Name"].Value);
 
-                    LastResult(this.txtUrl.Text, apisuffix, result.result, result.code.ToString());
-
-                    //2021-10-01 20:00:00:455  Response body:{"statusCode":"200","status":"OK","httpMethod":"DELETE","timestamp":"2021-10-01 20:00:00:454","response":{"code":200,"message":"Deleted successfully."}}
-
-                    try
+                    if (MessageBox.Show("Are you sure to delete the value mapping " + cellValue, "Delete Value Mapping", MessageBoxButtons.YesNo, MessageBoxIcon.Question) == DialogResult.Yes)
                     {
+                        apisuffix = "api/provisioning/valuemapping";
+                        bodypayload = "[" + JsonConvert.ToString(cellValue) + "]";
+                    
+                        HTTPResults result = await HTTPDELETEAsync(this.txtUrl.Text, apisuffix, bodypayload, txtAccessToken.Text);
+
+                        LastResult(this.txtUrl.Text, apisuffix, result.result, result.code.ToString());
+
+                        //2021-10-01 20:00:00:455  Response body:{"statusCode":"200","status":"OK","httpMethod":"DELETE","timestamp":"2021-10-01 20:00:00:454","response":{"code":200,"message":"Deleted successfully."}}
+
                         JObject jsonresult = JObject.Parse(result.result);
 
                         string httpstatuscode = jsonresult.Value<string>("statusCode");
@@ -116,37 +107,28 @@ namespace HTTPWebCallApplication
 
                             GetValueMappings();
                         }
-                    }
-                    catch (Exception ex)
-                    {
-                        log.Info("Error while deleting value mapping. " + ex.Message);
-                        log.Error(ex.StackTrace);
-                        MessageBox.Show(ex.ToString(), "Exception", MessageBoxButtons.OK, MessageBoxIcon.Error);
-                    }
 
+                    }
                 }
-            }
-            else if (HTTPWebCallApplication.Properties.Settings.Default.omnivista == "ovcirrus10")
-            {
-                //ovcloud 10 apicode
-                string apisuffix = "";
-                string bodypayload = "";
-                int selectedrowindex = DGVValueMapping.SelectedCells[0].RowIndex;
-                DataGridViewRow selectedRow = DGVValueMapping.Rows[selectedrowindex];
-                string cellValue = Convert.ToString(selectedRow.Cells["Name"].Value);
-
-                if (MessageBox.Show("Are you sure to delete the value mapping " + cellValue, "Delete Value Mapping", MessageBoxButtons.YesNo, MessageBoxIcon.Question) == DialogResult.Yes)
+                else if (HTTPWebCallApplication.Properties.Settings.Default.omnivista == "ovcirrus10")
                 {
-                    apisuffix = "api/organizations/"+CBorganizations.SelectedValue.ToString()+ "/lan-configuration/value-mappings";
-                    bodypayload = "{\"names\": [" + JsonConvert.ToString(cellValue) + "]}";
-                    
-                    HTTPResults result = await HTTPDELETEAsync(this.txtUrl.Text, apisuffix, bodypayload, txtAccessToken.Text);
+                    //ovcloud 10 apicode
+                    string apisuffix = "";
+                    string bodypayload = "";
+                    int selectedrowindex = DGVValueMapping.SelectedCells[0].RowIndex;
+                    DataGridViewRow selectedRow = DGVValueMapping.Rows[selectedrowindex];
+                    string cellValue = Convert.ToString(selectedRow.Cells["Name"].Value);
 
-                    LastResult(this.txtUrl.Text, apisuffix, result.result, result.code.ToString());
+                    if (MessageBox.Show("Are you sure to delete the value mapping " + cellValue, "Delete Value Mapping", MessageBoxButtons.YesNo, MessageBoxIcon.Question) == DialogResult.Yes)
+                    {
+                        apisuffix = "api/organizations/"+CBorganizations.SelectedValue.ToString()+ "/lan-configuration/value-mappings";
+                        bodypayload = "{\"names\": [" + JsonConvert.ToString(cellValue) + "]}";
+                    
+                        HTTPResults result = await HTTPDELETEAsync(this.txtUrl.Text, apisuffix, bodypayload, txtAccessToken.Text);
+
+                        LastResult(this.txtUrl.Text, apisuffix, result.result, result.code.ToString());
 
                    
-                    try
-                    {
                         dynamic JSONObject = JToken.Parse(result.result);
                         dynamic objresponse = JSONObject;
 
@@ -208,15 +190,15 @@ namespace HTTPWebCallApplication
                                 " | " + objresponse.errorMsg,
                                 "Response", MessageBoxButtons.OK, MessageBoxIcon.Error);
                         }
-                    }
-                    catch (Exception ex)
-                    {
-                        log.Info("Error while deleting value mapping. " + ex.Message);
-                        log.Error(ex.StackTrace);
-                        MessageBox.Show(ex.ToString(), "Exception", MessageBoxButtons.OK, MessageBoxIcon.Error);
-                    }
                     
+                    }
                 }
+            }
+            catch (Exception ex)
+            {
+                log.Info("Error while deleting value mapping. " + ex.Message);
+                log.Error(ex.StackTrace);
+                MessageBox.Show(ex.ToString(), "Exception", MessageBoxButtons.OK, MessageBoxIcon.Error);
             }
         }
         #endregion

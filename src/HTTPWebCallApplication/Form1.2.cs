@@ -76,9 +76,9 @@ namespace HTTPWebCallApplication
 
         private async void GetManagementUserTemplate(string cellValue)
         {
-            if (HTTPWebCallApplication.Properties.Settings.Default.omnivista == "ovcirrus4")
+            try
             {
-                try
+                if (HTTPWebCallApplication.Properties.Settings.Default.omnivista == "ovcirrus4")
                 {
                     if (cellValue != "")
                     {
@@ -99,16 +99,7 @@ namespace HTTPWebCallApplication
                         MessageBox.Show("No Management User Template is selected.", "Template Information", MessageBoxButtons.OK, MessageBoxIcon.Information);
                     }
                 }
-                catch (Exception ex)
-                {
-                    log.Info("Error while getting management user template. " + ex.Message);
-                    log.Error(ex.StackTrace);
-                    MessageBox.Show(ex.ToString(), "Exception", MessageBoxButtons.OK, MessageBoxIcon.Error);
-                }
-            }
-            else if (HTTPWebCallApplication.Properties.Settings.Default.omnivista == "ov2500")
-            {
-                try
+                else if (HTTPWebCallApplication.Properties.Settings.Default.omnivista == "ov2500")
                 {
                     if (cellValue != "")
                     {
@@ -129,16 +120,7 @@ namespace HTTPWebCallApplication
                         MessageBox.Show("No Management User Template is selected.", "Template Information", MessageBoxButtons.OK, MessageBoxIcon.Information);
                     }
                 }
-                catch (Exception ex)
-                {
-                    log.Info("Error while getting management user template. " + ex.Message);
-                    log.Error(ex.StackTrace);
-                    MessageBox.Show(ex.ToString(), "Exception", MessageBoxButtons.OK, MessageBoxIcon.Error);
-                }
-            }
-            else if (HTTPWebCallApplication.Properties.Settings.Default.omnivista == "ovcirrus10")
-            {
-                try
+                else if (HTTPWebCallApplication.Properties.Settings.Default.omnivista == "ovcirrus10")
                 {
                     if (cellValue != "")
                     {
@@ -161,12 +143,12 @@ namespace HTTPWebCallApplication
                         MessageBox.Show("No Management User Template is selected.", "Template Information", MessageBoxButtons.OK, MessageBoxIcon.Information);
                     }
                 }
-                catch (Exception ex)
-                {
-                    log.Info("Error while getting management user template. " + ex.Message);
-                    log.Error(ex.StackTrace);
-                    MessageBox.Show(ex.ToString(), "Exception", MessageBoxButtons.OK, MessageBoxIcon.Error);
-                }
+            }
+            catch (Exception ex)
+            {
+                log.Info("Error while getting management user template. " + ex.Message);
+                log.Error(ex.StackTrace);
+                MessageBox.Show(ex.ToString(), "Exception", MessageBoxButtons.OK, MessageBoxIcon.Error);
             }
         }
 
