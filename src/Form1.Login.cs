@@ -117,9 +117,9 @@ namespace HTTPWebCallApplication
                             if (objresponse.isTwoFAEnabled == true)
                             {
                                 // Two-Factory Authorization is enabled. Needs to enter MFA token.
-                                mfatoken mftform = new mfatoken();
-                                mftform.ShowDialog();
-                                mftform.Dispose();
+                                mfatoken mfaform = new mfatoken();
+                                mfaform.ShowDialog();
+                                mfaform.Dispose();
 
                                 apisuffix = "api/user/signin/googleAuthenticator/verify";
                                 bodypayload = "{\"id\": \"" + objresponse.userId + "\", \"token\": \"" + mfa_token + "\"}";

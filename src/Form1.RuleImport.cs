@@ -36,17 +36,17 @@ namespace HTTPWebCallApplication
                 }
                 File.WriteAllText(outputresultfile, DateTime.Now.ToString() + "\r\n");
                 File.AppendAllText(outputresultfile, "Import file: " + dlg.FileName + "\r\n");
-                var xml_lines = System.IO.File.ReadAllLines(dlg.FileName).Skip(1).ToList();
+                var csv_lines = System.IO.File.ReadAllLines(dlg.FileName).Skip(1).ToList();
 
 
-                int maxlines = xml_lines.Count;
+                int maxlines = csv_lines.Count;
 
                 progressBar_Import.Value = 0;
                 progressBar_Import.Minimum = 0;
                 progressBar_Import.Maximum = Math.Max(maxlines - 1, 0);
                 progressBar_Import.Step = 1;
 
-                XMLProvisioningRules[] P = new XMLProvisioningRules[maxlines];
+                CSVProvisioningRules[] P = new CSVProvisioningRules[maxlines];
 
                 int import_success = 0;
                 int import_failure = 0;
@@ -54,14 +54,14 @@ namespace HTTPWebCallApplication
                 int i = 0;
                 for (; i < maxlines; i++)
                 {
-                    var line = xml_lines[i].Split(',').ToList();
+                    var line = csv_lines[i].Split(',').ToList();
                     if (line[0] != "")
                     {
                         bool provisioning_template_exists = dt_switchtemplates.Select().ToList().Exists(row => row["Name"].ToString() == line[1]);
                         bool management_user_exists = dt_managementuser.Select().ToList().Exists(row => row["Name"].ToString() == line[3]);
                         if (provisioning_template_exists & management_user_exists)
                         {
-                            P[i] = new XMLProvisioningRules();
+                            P[i] = new CSVProvisioningRules();
                             P[i].SetInfo(line[0], line[1], line[2], line[3]);
 
                             string httppayload = "{\"serialOrMac\": " + JsonConvert.ToString(line[0]) + ",\"provisioningTemplate\": " + JsonConvert.ToString(line[1]) + ",\"valueMapping\": " + JsonConvert.ToString(line[2]) + ",\"mgmtUsersTemplate\": " + JsonConvert.ToString(line[3]) + ",\"writeMemory\": \"true\"}";
@@ -128,17 +128,17 @@ namespace HTTPWebCallApplication
                 }
                 File.WriteAllText(outputresultfile, DateTime.Now.ToString() + "\r\n");
                 File.AppendAllText(outputresultfile, "Import file: " + dlg.FileName + "\r\n");
-                var xml_lines = System.IO.File.ReadAllLines(dlg.FileName).Skip(1).ToList();
+                var csv_lines = System.IO.File.ReadAllLines(dlg.FileName).Skip(1).ToList();
 
 
-                int maxlines = xml_lines.Count;
+                int maxlines = csv_lines.Count;
 
                 progressBar_Import.Value = 0;
                 progressBar_Import.Minimum = 0;
                 progressBar_Import.Maximum = Math.Max(maxlines - 1, 0);
                 progressBar_Import.Step = 1;
 
-                XMLProvisioningRules[] P = new XMLProvisioningRules[maxlines];
+                CSVProvisioningRules[] P = new CSVProvisioningRules[maxlines];
 
                 int import_success = 0;
                 int import_failure = 0;
@@ -146,14 +146,14 @@ namespace HTTPWebCallApplication
                 int i = 0;
                 for (; i < maxlines; i++)
                 {
-                    var line = xml_lines[i].Split(',').ToList();
+                    var line = csv_lines[i].Split(',').ToList();
                     if (line[0] != "")
                     {
                         bool provisioning_template_exists = dt_switchtemplates.Select().ToList().Exists(row => row["Name"].ToString() == line[1]);
                         bool management_user_exists = dt_managementuser.Select().ToList().Exists(row => row["Name"].ToString() == line[3]);
                         if (provisioning_template_exists & management_user_exists)
                         {
-                            P[i] = new XMLProvisioningRules();
+                            P[i] = new CSVProvisioningRules();
                             P[i].SetInfo(line[0], line[1], line[2], line[3]);
 
                             string httppayload = "{\"serialOrMac\": " + JsonConvert.ToString(line[0]) + ",\"provisioningTemplate\": " + JsonConvert.ToString(line[1]) + ",\"valueMapping\": " + JsonConvert.ToString(line[2]) + ",\"mgmtUsersTemplate\": " + JsonConvert.ToString(line[3]) + ",\"writeMemory\": \"true\"}";
@@ -220,17 +220,17 @@ namespace HTTPWebCallApplication
                 }
                 File.WriteAllText(outputresultfile, DateTime.Now.ToString() + "\r\n");
                 File.AppendAllText(outputresultfile, "Import file: " + dlg.FileName + "\r\n");
-                var xml_lines = System.IO.File.ReadAllLines(dlg.FileName).Skip(1).ToList();
+                var csv_lines = System.IO.File.ReadAllLines(dlg.FileName).Skip(1).ToList();
 
 
-                int maxlines = xml_lines.Count;
+                int maxlines = csv_lines.Count;
 
                 progressBar_Import.Value = 0;
                 progressBar_Import.Minimum = 0;
                 progressBar_Import.Maximum = Math.Max(maxlines - 1, 0);
                 progressBar_Import.Step = 1;
 
-                XMLProvisioningRulesOVC10[] P = new XMLProvisioningRulesOVC10[maxlines];
+                CSVProvisioningRulesOVC10[] P = new CSVProvisioningRulesOVC10[maxlines];
 
                 int import_success = 0;
                 int import_failure = 0;
@@ -238,13 +238,13 @@ namespace HTTPWebCallApplication
                 int i = 0;
                 for (; i < maxlines; i++)
                 {
-                    var line = xml_lines[i].Split(',').ToList();
+                    var line = csv_lines[i].Split(',').ToList();
                     if (line[0] != "")
                     {
                         bool provisioning_template_exists = dt_switchtemplates.Select().ToList().Exists(row => row["Name"].ToString() == line[1]);
                         bool management_user_exists = dt_managementuser.Select().ToList().Exists(row => row["Name"].ToString() == line[3]);
 
-                        P[i] = new XMLProvisioningRulesOVC10();
+                        P[i] = new CSVProvisioningRulesOVC10();
                         P[i].SetInfo(line[0], line[1], line[2], line[4], line[5], line[6], line[7], line[8], line[9]);
 
                         string PhysicalLocation = "";

@@ -27,8 +27,8 @@ namespace HTTPWebCallApplication
                 {
                     int selectedrowindex = DGVProvisioning.SelectedCells[0].RowIndex;
                     DataGridViewRow selectedRow = DGVProvisioning.Rows[selectedrowindex];
-                    String getproTemp = Convert.ToString(selectedRow.Cells["Provisioning Template"].Value);
-                    GetProvisioningTemplate(getproTemp);
+                    String provtemplate = Convert.ToString(selectedRow.Cells["Provisioning Template"].Value);
+                    GetProvisioningTemplate(provtemplate);
                 }
                 else
                 {
@@ -41,8 +41,8 @@ namespace HTTPWebCallApplication
                 {
                     int selectedrowindex = DGVProvisioning.SelectedCells[0].RowIndex;
                     DataGridViewRow selectedRow = DGVProvisioning.Rows[selectedrowindex];
-                    String getproTemp = Convert.ToString(selectedRow.Cells["Provisioning Template"].Value);
-                    GetProvisioningTemplate(getproTemp);
+                    String provtemplate = Convert.ToString(selectedRow.Cells["Provisioning Template"].Value);
+                    GetProvisioningTemplate(provtemplate);
                 }
                 else
                 {
@@ -55,8 +55,8 @@ namespace HTTPWebCallApplication
                 {
                     int selectedrowindex = DGVProvisioning.SelectedCells[0].RowIndex;
                     DataGridViewRow selectedRow = DGVProvisioning.Rows[selectedrowindex];
-                    String getproTemp = Convert.ToString(selectedRow.Cells["Template"].Value);
-                    GetProvisioningTemplate(getproTemp);
+                    String provtemplate = Convert.ToString(selectedRow.Cells["Template"].Value);
+                    GetProvisioningTemplate(provtemplate);
                 }
                 else
                 {

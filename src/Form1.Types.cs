@@ -30,7 +30,7 @@ namespace HTTPWebCallApplication
         }
 
 
-        private class XMLProvisioningRules
+        private class CSVProvisioningRules
         {
             private string instanceid;
             private string serialnumber;
@@ -45,7 +45,7 @@ namespace HTTPWebCallApplication
                 this.mgttemplate = mgttemplate;
             }
         }
-        private class XMLProvisioningRulesOVC10
+        private class CSVProvisioningRulesOVC10
         {
             string id;
             string name;

@@ -30,8 +30,8 @@ namespace HTTPWebCallApplication
                 } 
                 File.WriteAllText(outputresultfile, DateTime.Now.ToString() + "\r\n");
                 File.AppendAllText(outputresultfile, "Import file: " + dlg.FileName + "\r\n");
-                List<string> xml_lines = File.ReadAllLines(dlg.FileName).ToList();
-                var maxlines = xml_lines.Count;
+                List<string> csv_lines = File.ReadAllLines(dlg.FileName).ToList();
+                var maxlines = csv_lines.Count;
 
                 VMprogressBar_Import.Value = 0;
                 VMprogressBar_Import.Minimum = 0;
@@ -44,7 +44,7 @@ namespace HTTPWebCallApplication
                 for (int i = 0; i < maxlines; i++)
                 {
                     List<string> line = new List<string>();
-                    line = xml_lines[i].Split(',').ToList();
+                    line = csv_lines[i].Split(',').ToList();
                     if (line[0] != "")
                     {
                         if (i == 0)
@@ -144,8 +144,8 @@ namespace HTTPWebCallApplication
                 }
                 File.WriteAllText(outputresultfile, DateTime.Now.ToString() + "\r\n");
                 File.AppendAllText(outputresultfile, "Import file: " + dlg.FileName + "\r\n");
-                List<string> xml_lines = File.ReadAllLines(dlg.FileName).ToList();
-                var maxlines = xml_lines.Count;
+                List<string> csv_lines = File.ReadAllLines(dlg.FileName).ToList();
+                var maxlines = csv_lines.Count;
 
                 VMprogressBar_Import.Value = 0;
                 VMprogressBar_Import.Minimum = 0;
@@ -158,7 +158,7 @@ namespace HTTPWebCallApplication
                 for (int i = 0; i < maxlines; i++)
                 {
                     List<string> line = new List<string>();
-                    line = xml_lines[i].Split(',').ToList();
+                    line = csv_lines[i].Split(',').ToList();
                     if (line[0] != "")
                     {
                         if (i == 0)
@@ -258,8 +258,8 @@ namespace HTTPWebCallApplication
                 }
                 File.WriteAllText(outputresultfile, DateTime.Now.ToString() + "\r\n");
                 File.AppendAllText(outputresultfile, "Import file: " + dlg.FileName + "\r\n");
-                List<string> xml_lines = File.ReadAllLines(dlg.FileName).ToList();
-                var maxlines = xml_lines.Count;
+                List<string> csv_lines = File.ReadAllLines(dlg.FileName).ToList();
+                var maxlines = csv_lines.Count;
 
                 VMprogressBar_Import.Value = 0;
                 VMprogressBar_Import.Minimum = 0;
@@ -272,7 +272,7 @@ namespace HTTPWebCallApplication
                 for (int i = 0; i < maxlines; i++)
                 {
                     List<string> line = new List<string>();
-                    line = xml_lines[i].Split(',').ToList();
+                    line = csv_lines[i].Split(',').ToList();
                     if (line[0] != "")
                     {
                         if (i == 0)

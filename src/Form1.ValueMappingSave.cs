@@ -158,7 +158,7 @@ namespace HTTPWebCallApplication
                 string httppayload = "";
                 rtxtValueMappingsDebug.Text = "";
 
-                string templatename = "";
+                string valuemappingname = "";
                 int save_success = 0;
                 int save_failure = 0;
                 foreach (DataGridViewRow row in DGVValueMapping.Rows)
@@ -170,7 +170,7 @@ namespace HTTPWebCallApplication
                     {
                         if (cell.ColumnIndex == 0)
                         {
-                            templatename = Convert.ToString(cell.Value);
+                            valuemappingname = Convert.ToString(cell.Value);
                         }
                         else if (cell.ColumnIndex == 2)
                         {
@@ -184,7 +184,7 @@ namespace HTTPWebCallApplication
                     httppayload += "} },\"meta\":{}}";
                     httppayload = httppayload.Replace(", }", "}");
 
-                    var apisuffix = "api/organizations/" + CBorganizations.SelectedValue?.ToString() + "/lan-configuration/value-mappings/" + Uri.EscapeDataString(templatename);
+                    var apisuffix = "api/organizations/" + CBorganizations.SelectedValue?.ToString() + "/lan-configuration/value-mappings/" + Uri.EscapeDataString(valuemappingname);
 
                     try
                     {

@@ -47,19 +47,19 @@ namespace HTTPWebCallApplication
                         dt_valuemapping.Columns.Add("templateName");
                         foreach (var item in objresponse)
                         {
-                            var apisuffixx = "api/provisioning/valuemapping/" + item.ToString();
-                            HTTPResults resultt = await HTTPGETAsync(txtUrl.Text, apisuffixx, txtAccessToken.Text);
-                            LastResult(txtUrl.Text, apisuffixx, resultt.result, resultt.code.ToString());
-                            dynamic JSONObjectt = JToken.Parse(resultt.result);
-                            var objresponset = JSONObjectt.data.response;
-                            if (objresponset.HasValues == false)
+                            var apisuffixvaluemapping = "api/provisioning/valuemapping/" + item.ToString();
+                            HTTPResults result_valuemapping = await HTTPGETAsync(txtUrl.Text, apisuffixvaluemapping, txtAccessToken.Text);
+                            LastResult(txtUrl.Text, apisuffixvaluemapping, result_valuemapping.result, result_valuemapping.code.ToString());
+                            dynamic JSONObject_valuemapping = JToken.Parse(result_valuemapping.result);
+                            var objresponse_valuemapping = JSONObject_valuemapping.data.response;
+                            if (objresponse_valuemapping.HasValues == false)
                             {
                                 MessageBox.Show("Switch template \"" + CBvaluemappingswitchtemplate.Text + "\" has no Value Mapping Rules yet. Start creating a new Value Mapping.", "Value Mapping", MessageBoxButtons.OK, MessageBoxIcon.Warning);
                                 break;
                             }
                             else
                             {
-                                foreach (var columnitem in objresponset.valueMapping)
+                                foreach (var columnitem in objresponse_valuemapping.valueMapping)
                                 {
                                     bool alreadyExist = dt_valuemapping.Columns.Contains(columnitem.Name);
                                     if (alreadyExist == false)
@@ -68,10 +68,10 @@ namespace HTTPWebCallApplication
                                     }
                                 }
                                 DataRow myDataRow = dt_valuemapping.NewRow();
-                                myDataRow["Name"] = objresponset.name;
-                                myDataRow["TemplateName"] = objresponset.templateName;
+                                myDataRow["Name"] = objresponse_valuemapping.name;
+                                myDataRow["TemplateName"] = objresponse_valuemapping.templateName;
 
-                                foreach (var rowitem in objresponset.valueMapping)
+                                foreach (var rowitem in objresponse_valuemapping.valueMapping)
                                 {
                                     myDataRow[rowitem.Name] = rowitem.Value;
                                 }
@@ -112,19 +112,19 @@ namespace HTTPWebCallApplication
                         dt_valuemapping.Columns.Add("templateName");
                         foreach (var item in objresponse)
                         {
-                            var apisuffixx = "api/provisioning/valuemapping/" + item.ToString();
-                            HTTPResults resultt = await HTTPGETAsync(txtUrl.Text, apisuffixx, txtAccessToken.Text);
-                            LastResult(txtUrl.Text, apisuffixx, resultt.result, resultt.code.ToString());
-                            dynamic JSONObjectt = JToken.Parse(resultt.result);
-                            var objresponset = JSONObjectt.data.response;
-                            if (objresponset.HasValues == false)
+                            var apisuffixvaluemapping = "api/provisioning/valuemapping/" + item.ToString();
+                            HTTPResults result_valuemapping = await HTTPGETAsync(txtUrl.Text, apisuffixvaluemapping, txtAccessToken.Text);
+                            LastResult(txtUrl.Text, apisuffixvaluemapping, result_valuemapping.result, result_valuemapping.code.ToString());
+                            dynamic JSONObject_valuemapping = JToken.Parse(result_valuemapping.result);
+                            var objresponse_valuemapping = JSONObject_valuemapping.data.response;
+                            if (objresponse_valuemapping.HasValues == false)
                             {
                                 MessageBox.Show("Switch template \"" + CBvaluemappingswitchtemplate.Text + "\" has no Value Mapping Rules yet. Start creating a new Value Mapping.", "Value Mapping", MessageBoxButtons.OK, MessageBoxIcon.Warning);
                                 break;
                             }
                             else
                             {
-                                foreach (var columnitem in objresponset.valueMapping)
+                                foreach (var columnitem in objresponse_valuemapping.valueMapping)
                                 {
                                     bool alreadyExist = dt_valuemapping.Columns.Contains(columnitem.Name);
                                     if (alreadyExist == false)
@@ -133,10 +133,10 @@ namespace HTTPWebCallApplication
                                     }
                                 }
                                 DataRow myDataRow = dt_valuemapping.NewRow();
-                                myDataRow["Name"] = objresponset.name;
-                                myDataRow["TemplateName"] = objresponset.templateName;
+                                myDataRow["Name"] = objresponse_valuemapping.name;
+                                myDataRow["TemplateName"] = objresponse_valuemapping.templateName;
 
-                                foreach (var rowitem in objresponset.valueMapping)
+                                foreach (var rowitem in objresponse_valuemapping.valueMapping)
                                 {
                                     myDataRow[rowitem.Name] = rowitem.Value;
                                 }

@@ -227,12 +227,12 @@ namespace HTTPWebCallApplication
                                 stringvalues.Add(wordtoadd);
                             }
                         }
-                        List<string> stringtxt = stringvalues.Distinct().ToList();
-                        if (stringtxt.Count != 0)
+                        List<string> distinctstringvalues = stringvalues.Distinct().ToList();
+                        if (distinctstringvalues.Count != 0)
                         {
-                            foreach (string txtstring in stringtxt)
+                            foreach (string stringvalue in distinctstringvalues)
                             {
-                                CreateInputFields(txtstring);
+                                CreateInputFields(stringvalue);
                             }
 
                         }
