@@ -24,7 +24,7 @@ namespace HTTPWebCallApplication
             if (System.IO.File.Exists(developerpath))
             {
                 // Show developer mode UI elements
-                CBdeveloperAccounts.Visible = this.Enabled;
+                CBdeveloperAccounts.Visible = true;
                 label11.Visible = true;
                 label19.Visible = true;
                 label20.Visible = true;

@@ -34,8 +34,7 @@ namespace HTTPWebCallApplication
                     string bodypayload = "[" + JsonConvert.ToString(cellValue) + "]";
 
                     HTTPResults result = await HTTPDELETEAsync(txtUrl.Text, APISUFFIX, bodypayload, txtAccessToken.Text);
-                    string resultcode = result.code.ToString();
-                    LastResult(txtUrl.Text, APISUFFIX, result.result, resultcode);
+                    LastResult(txtUrl.Text, APISUFFIX, result.result, result.code.ToString());
                     if (result.code == HttpStatusCode.OK)
                     {
                         MessageBox.Show("Result code: " + result.code.ToString() + "Management User Template is deleted!", "Template deleted", MessageBoxButtons.OK, MessageBoxIcon.Information);
@@ -66,8 +65,7 @@ namespace HTTPWebCallApplication
                     string bodypayload = "[" + JsonConvert.ToString(cellValue) + "]";
 
                     HTTPResults result = await HTTPDELETEAsync(txtUrl.Text, APISUFFIX, bodypayload, txtAccessToken.Text);
-                    string resultcode = result.code.ToString();
-                    LastResult(txtUrl.Text, APISUFFIX, result.result, resultcode);
+                    LastResult(txtUrl.Text, APISUFFIX, result.result, result.code.ToString());
                     if (result.code == HttpStatusCode.OK)
                     {
                         MessageBox.Show("Result code: " + result.code.ToString() + "Management User Template is deleted!", "Template deleted", MessageBoxButtons.OK, MessageBoxIcon.Information);
@@ -98,13 +96,11 @@ namespace HTTPWebCallApplication
                     string bodypayload = "{\"names\": [" + JsonConvert.ToString(cellValue) + "]}";
                                
                     HTTPResults result = await HTTPDELETEAsync(txtUrl.Text,APISUFFIX, bodypayload, txtAccessToken.Text);
-                    string resultcode = result.code.ToString();
-                    LastResult(txtUrl.Text, APISUFFIX, result.result, resultcode);
+                    LastResult(txtUrl.Text, APISUFFIX, result.result, result.code.ToString());
    
                     try
                     {
-                        JToken JSONObject = JToken.Parse(result.result);
-                        dynamic objresponse = JSONObject;
+                        dynamic objresponse = JToken.Parse(result.result);
                         if (objresponse.status == "200")
                         {
                             MessageBox.Show("Result code: " + objresponse.status + "\r\nStatus: " + objresponse.message,"Response", MessageBoxButtons.OK, MessageBoxIcon.Information);

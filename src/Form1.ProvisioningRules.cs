@@ -27,7 +27,7 @@ namespace HTTPWebCallApplication
                     HTTPResults result = await HTTPGETAsync(txtUrl.Text, apisuffix, txtAccessToken.Text);
                     LastResult(txtUrl.Text, apisuffix, result.result, result.code.ToString());
 
-                    dynamic JSONObject = JValue.Parse(result.result);
+                    dynamic JSONObject = JToken.Parse(result.result);
 
                     dynamic objresponse = JSONObject.data.response;
 
@@ -64,7 +64,7 @@ namespace HTTPWebCallApplication
                     HTTPResults result = await HTTPGETAsync(txtUrl.Text, apisuffix, txtAccessToken.Text);
                     LastResult(txtUrl.Text, apisuffix, result.result, result.code.ToString());
 
-                    dynamic JSONObject = JValue.Parse(result.result);
+                    dynamic JSONObject = JToken.Parse(result.result);
 
                     dynamic objresponse = JSONObject.data.response;
 
@@ -101,7 +101,7 @@ namespace HTTPWebCallApplication
                     HTTPResults result = await HTTPGETAsync(txtUrl.Text, apisuffix, txtAccessToken.Text);
                     LastResult(txtUrl.Text, apisuffix, result.result, result.code.ToString());
 
-                    dynamic JSONObject = JValue.Parse(result.result);
+                    dynamic JSONObject = JToken.Parse(result.result);
 
                     dynamic objresponse = JSONObject.data;
 

@@ -54,7 +54,7 @@ namespace HTTPWebCallApplication
                 {
                     log.Info("Error while getting provisioning templates. " + ex.Message);
                     log.Error(ex.StackTrace);
-                    DialogResult dialogResult = MessageBox.Show(ex.ToString(), "Exception", MessageBoxButtons.OK, MessageBoxIcon.Error);
+                    MessageBox.Show(ex.ToString(), "Exception", MessageBoxButtons.OK, MessageBoxIcon.Error);
                 }
 
             }
@@ -94,7 +94,7 @@ namespace HTTPWebCallApplication
                 {
                     log.Info("Error while getting provisioning templates. " + ex.Message);
                     log.Error(ex.StackTrace);
-                    DialogResult dialogResult = MessageBox.Show(ex.ToString(), "Exception", MessageBoxButtons.OK, MessageBoxIcon.Error);
+                    MessageBox.Show(ex.ToString(), "Exception", MessageBoxButtons.OK, MessageBoxIcon.Error);
                 }
 
             }
@@ -135,7 +135,7 @@ namespace HTTPWebCallApplication
                 {
                     log.Info("Error while getting provisioning templates. " + ex.Message);
                     log.Error(ex.StackTrace);
-                    DialogResult dialogResult = MessageBox.Show(ex.ToString(), "Exception", MessageBoxButtons.OK, MessageBoxIcon.Error);
+                    MessageBox.Show(ex.ToString(), "Exception", MessageBoxButtons.OK, MessageBoxIcon.Error);
                 }
 
             }

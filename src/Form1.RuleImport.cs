@@ -25,8 +25,6 @@ namespace HTTPWebCallApplication
                 if (dlg.ShowDialog() != DialogResult.OK)
                     return;
 
-                FileInfo source = new FileInfo(dlg.FileName);
-
                 string outputresultfile = LogFolder + @"\" + @"ProvisioningRules_last_import_result.txt";
                 FileInfo fileresult = new FileInfo(outputresultfile);
 
@@ -117,8 +115,6 @@ namespace HTTPWebCallApplication
                 if (dlg.ShowDialog() != DialogResult.OK)
                     return;
 
-                FileInfo source = new FileInfo(dlg.FileName);
-
                 string outputresultfile = LogFolder + @"\" + @"ProvisioningRules_last_import_result.txt";
                 FileInfo fileresult = new FileInfo(outputresultfile);
 
@@ -208,8 +204,6 @@ namespace HTTPWebCallApplication
                 dlg.Filter = "csv |*.csv";
                 if (dlg.ShowDialog() != DialogResult.OK)
                     return;
-
-                FileInfo source = new FileInfo(dlg.FileName);
 
                 string outputresultfile = LogFolder + @"\" + @"ProvisioningRules_last_import_result.txt";
                 FileInfo fileresult = new FileInfo(outputresultfile);

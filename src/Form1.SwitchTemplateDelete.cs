@@ -93,8 +93,7 @@ namespace HTTPWebCallApplication
 
                     try
                     {
-                        dynamic JSONObject = JToken.Parse(result.result);
-                        dynamic objresponse = JSONObject;
+                        dynamic objresponse = JToken.Parse(result.result);
                         if (objresponse.status == "200")
                         {
                             MessageBox.Show("Result code: " + objresponse.status + "\r\nStatus: " + objresponse.message, "Response", MessageBoxButtons.OK, MessageBoxIcon.Information);

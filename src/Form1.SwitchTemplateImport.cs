@@ -21,8 +21,6 @@ namespace HTTPWebCallApplication
                 {
 
 
-                    var file = new FileInfo(dlg.FileName);
-
                     var outputresultfile = LogFolder + "\\SwitchTemplates_last_import_result.txt";
                     FileInfo fileinfo = new FileInfo(outputresultfile);
                     if (!fileinfo.Exists)
@@ -105,8 +103,6 @@ namespace HTTPWebCallApplication
                 {
 
 
-                    var file = new FileInfo(dlg.FileName);
-
                     var outputresultfile = LogFolder + "\\SwitchTemplates_last_import_result.txt";
                     FileInfo fileinfo = new FileInfo(outputresultfile);
                     if (!fileinfo.Exists)
@@ -188,8 +184,6 @@ namespace HTTPWebCallApplication
                 if (dlg.ShowDialog() == DialogResult.OK)
                 {
                     
-                    var file = new FileInfo(dlg.FileName);
-
                     var outputresultfile = LogFolder + "\\SwitchTemplates_last_import_result.txt";
                     FileInfo fileinfo = new FileInfo(outputresultfile);
                     if (!fileinfo.Exists)

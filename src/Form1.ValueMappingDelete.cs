@@ -129,8 +129,7 @@ namespace HTTPWebCallApplication
                         LastResult(this.txtUrl.Text, apisuffix, result.result, result.code.ToString());
 
                    
-                        dynamic JSONObject = JToken.Parse(result.result);
-                        dynamic objresponse = JSONObject;
+                        dynamic objresponse = JToken.Parse(result.result);
 
                         if (objresponse.status == "200")
                         {

@@ -21,7 +21,6 @@ namespace HTTPWebCallApplication
                 if (dlg.ShowDialog() != DialogResult.OK)
                     return;
 
-                FileInfo importfile = new FileInfo(dlg.FileName);
                 var outputresultfile = LogFolder + "\\ValueMapping_last_import_result.txt";
                 FileInfo fileinfo = new FileInfo(outputresultfile);
                 if (!(fileinfo.Exists))
@@ -43,8 +42,7 @@ namespace HTTPWebCallApplication
                 int import_success = 0, import_failure = 0;
                 for (int i = 0; i < maxlines; i++)
                 {
-                    List<string> line = new List<string>();
-                    line = csv_lines[i].Split(',').ToList();
+                    List<string> line = csv_lines[i].Split(',').ToList();
                     if (line[0] != "")
                     {
                         if (i == 0)
@@ -90,7 +88,7 @@ namespace HTTPWebCallApplication
                                 HTTPResultMessage result_message = new HTTPResultMessage();
                                 try
                                 {
-                                    dynamic JSONObject = JValue.Parse(result.result);
+                                    dynamic JSONObject = JToken.Parse(result.result);
                                     result_message.code = JSONObject.statusCode;
                                     result_message.status = JSONObject.response.translated.statusTranslated;
                                     result_message.response = JSONObject.response.translated.messageTranslated;
@@ -135,7 +133,6 @@ namespace HTTPWebCallApplication
                 if (dlg.ShowDialog() != DialogResult.OK)
                     return;
 
-                FileInfo importfile = new FileInfo(dlg.FileName);
                 var outputresultfile = LogFolder + "\\ValueMapping_last_import_result.txt";
                 FileInfo fileinfo = new FileInfo(outputresultfile);
                 if (!(fileinfo.Exists))
@@ -157,8 +154,7 @@ namespace HTTPWebCallApplication
                 int import_success = 0, import_failure = 0;
                 for (int i = 0; i < maxlines; i++)
                 {
-                    List<string> line = new List<string>();
-                    line = csv_lines[i].Split(',').ToList();
+                    List<string> line = csv_lines[i].Split(',').ToList();
                     if (line[0] != "")
                     {
                         if (i == 0)
@@ -204,7 +200,7 @@ namespace HTTPWebCallApplication
                                 HTTPResultMessage result_message = new HTTPResultMessage();
                                 try
                                 {
-                                    dynamic JSONObject = JValue.Parse(result.result);
+                                    dynamic JSONObject = JToken.Parse(result.result);
                                     result_message.code = JSONObject.statusCode;
                                     result_message.status = JSONObject.response.translated.statusTranslated;
                                     result_message.response = JSONObject.response.translated.messageTranslated;
@@ -249,7 +245,6 @@ namespace HTTPWebCallApplication
                 if (dlg.ShowDialog() != DialogResult.OK)
                     return;
 
-                FileInfo importfile = new FileInfo(dlg.FileName);
                 var outputresultfile = LogFolder + "\\ValueMapping_last_import_result.txt";
                 FileInfo fileinfo = new FileInfo(outputresultfile);
                 if (!(fileinfo.Exists))
@@ -271,8 +266,7 @@ namespace HTTPWebCallApplication
                 int import_success = 0, import_failure = 0;
                 for (int i = 0; i < maxlines; i++)
                 {
-                    List<string> line = new List<string>();
-                    line = csv_lines[i].Split(',').ToList();
+                    List<string> line = csv_lines[i].Split(',').ToList();
                     if (line[0] != "")
                     {
                         if (i == 0)
@@ -321,8 +315,7 @@ namespace HTTPWebCallApplication
                                 HTTPResultMessage result_message = new HTTPResultMessage();
                                 try
                                 {
-                                    dynamic JSONObject = JValue.Parse(result.result);
-                                    var objresponse = JSONObject;
+                                    dynamic objresponse = JToken.Parse(result.result);
 
                                     if (objresponse.status == "200")
                                     {

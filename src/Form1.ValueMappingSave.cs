@@ -191,40 +191,39 @@ namespace HTTPWebCallApplication
                         HTTPResults result = await HTTPPUTAsync(txtUrl.Text, apisuffix, httppayload, txtAccessToken.Text);
                         LastResult(txtUrl.Text, apisuffix, result.result, result.code.ToString());
 
-                        dynamic JSONObject = Newtonsoft.Json.Linq.JToken.Parse(result.result);
-                        dynamic objresponse = JSONObject;
+                        dynamic objresponse = Newtonsoft.Json.Linq.JToken.Parse(result.result);
 
-                        if (JSONObject.status == "200")
+                        if (objresponse.status == "200")
                         {
                             rtxtValueMappingsDebug.Text += "Result: " + "SUCCESS " + objresponse.status + " | " + objresponse.message + "\r\n";
                             save_success++;
                         }
-                        else if (JSONObject.errorCode == "400")
+                        else if (objresponse.errorCode == "400")
                         {
                             rtxtValueMappingsDebug.Text += "Result: " + "FAILED " + objresponse.errorCode + " | " + objresponse.errors[0].errorMsg + "\r\n";
                             save_failure++;
                         }
-                        else if (JSONObject.errorCode == "401")
+                        else if (objresponse.errorCode == "401")
                         {
                             rtxtValueMappingsDebug.Text += "Result: " + "FAILED " + objresponse.errorCode + " | " + objresponse.errorDetails + "\r\n";
                             save_failure++;
                         }
-                        else if (JSONObject.errorCode == "403")
+                        else if (objresponse.errorCode == "403")
                         {
                             rtxtValueMappingsDebug.Text += "Result: " + "FAILED " + objresponse.errorCode + " | " + objresponse.errorDetails + "\r\n";
                             save_failure++;
                         }
-                        else if (JSONObject.errorCode == "404")
+                        else if (objresponse.errorCode == "404")
                         {
                             rtxtValueMappingsDebug.Text += "Result: " + "FAILED " + objresponse.errorCode + " | " + objresponse.errorDetails + "\r\n";
                             save_failure++;
                         }
-                        else if (JSONObject.errorCode == "406")
+                        else if (objresponse.errorCode == "406")
                         {
                             rtxtValueMappingsDebug.Text += "Result: " + "FAILED " + objresponse.errorCode + " | " + objresponse.errorMsg + "\r\n";
                             save_failure++;
                         }
-                        else if (JSONObject.errorCode == "500")
+                        else if (objresponse.errorCode == "500")
                         {
                             rtxtValueMappingsDebug.Text += "Result: " + "FAILED " + objresponse.errorCode + " | " + objresponse.errorDetails + "\r\n";
                             save_failure++;

@@ -139,9 +139,7 @@ namespace HTTPWebCallApplication
 
                     HTTPResults result = await HTTPPOSTAsync(url, apisuffix, httppayload, token);
 
-                    dynamic JSONObject = JToken.Parse(result.result);
-
-                    var objresponse = JSONObject;
+                    dynamic objresponse = JToken.Parse(result.result);
                     if (objresponse.status == "200")
                     {
                         MessageBox.Show("Result code: " + objresponse.status + "\r\nStatus: " + objresponse.message,
